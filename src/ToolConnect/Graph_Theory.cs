@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ToolConnect
+{
+    /// <summary>
+    /// Analysis window still to be written; it stands empty so that the main window builds.
+    /// </summary>
+    public class Graph_Theory : Form
+    {
+        public Form_main form;
+    }
+}
