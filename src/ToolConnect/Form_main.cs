@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MathNet.Numerics;
+using Control = System.Windows.Forms.Control;
 using MathNet.Numerics.IntegralTransforms;
 using System.Text.RegularExpressions;
 using System.Numerics;
@@ -124,6 +125,9 @@ namespace ToolConnect
                     dirs2 = Directory.GetDirectories(dirs)[0];//get the path of Batch A
                     dirs3 = Directory.GetDirectories(dirs2)[0];//get the path of Plate A
                     files = Directory.GetFiles(dirs3);//files are all the files contains in each batches
+                    // Sorted by name, as Windows lists them, so positions pick the same electrodes
+                    // on every system.
+                    Array.Sort(files, StringComparer.OrdinalIgnoreCase);
                 }
                 catch
                 {
@@ -156,6 +160,7 @@ namespace ToolConnect
                 try//get experiments type
                 {
                     experiments = Directory.GetDirectories(title1);
+                    Array.Sort(experiments, StringComparer.OrdinalIgnoreCase);
                     number_experiments = experiments.Length;
                     Select_experiments b = new Select_experiments();
                     b.form = this;
@@ -215,8 +220,9 @@ namespace ToolConnect
                 // The file count picks the grid. 60 files sit on 8x8 with the four corners empty,
                 // and 120 sit on 12x12 with 24 cut positions. 252 sit on 16x16 with four corners
                 // empty, and 240 sit on 16x16 with 16 positions empty. 4095 sit on a 64x64 pixel
-                // grid whose first cell has no file. A count that does not resolve to 64, 144, 256
-                // or 4096 reaches the final else, which copies every file without a grid.
+                // grid whose first cell has no file, and 4 sit on a 2x2 grid. A count that does not
+                // resolve to 4, 64, 144, 256 or 4096 reaches the final else, which copies every
+                // file without a grid.
                 switch (k_channels)
                 {
                     case 60:
@@ -244,7 +250,7 @@ namespace ToolConnect
 
                 // Checkbox layouts detach the pixel-grid handlers left from a 4096-channel load;
                 // removing a handler that was never attached does nothing.
-                if (i == 64 || i==144 || i==256)
+                if (i == 4 || i == 64 || i==144 || i==256)
                 {
 
                     flag_is_APS = 0;
@@ -330,7 +336,7 @@ namespace ToolConnect
                     label5.BringToFront();
                 }
 
-                if (i == 64)
+                else if (i == 64)
                 {
 
                     int m = 0;
@@ -636,11 +642,11 @@ namespace ToolConnect
                             string[] plates = Directory.GetFiles(batch);
                             int k_num_csv = int.Parse(textBox3.Text);
                            
-                            string b = batch.Substring(batch.LastIndexOf("\\"));
+                            string b = batch.Substring(batch.LastIndexOf(Path.DirectorySeparatorChar));
                             parent_new = (main_folder + "_Results" + date_number);
                             string dire = (parent_new) +
-                                         experiment.Substring(experiment.LastIndexOf("\\")) +
-                                         group.Substring(group.LastIndexOf("\\")) +
+                                         experiment.Substring(experiment.LastIndexOf(Path.DirectorySeparatorChar)) +
+                                         group.Substring(group.LastIndexOf(Path.DirectorySeparatorChar)) +
                                          b;
                             DirectoryInfo d = Directory.CreateDirectory(dire);
                             textBox2.Text = dire;
@@ -649,7 +655,7 @@ namespace ToolConnect
                             for (int f1 = 0; f1 < plates.Length; f1++) //copy all the files in the folder dire
                             {
 
-                                string file_to_copy = dire + plates[f1].Substring(plates[f1].LastIndexOf("\\"));
+                                string file_to_copy = dire + plates[f1].Substring(plates[f1].LastIndexOf(Path.DirectorySeparatorChar));
                                 File.Copy(plates[f1], file_to_copy, true);
                             }
 
@@ -1136,16 +1142,17 @@ namespace ToolConnect
                 {
                     string batch = batches[i1];
                     string[] plates = Directory.GetFiles(batch);
+                    Array.Sort(plates, StringComparer.OrdinalIgnoreCase);
                     int binx = int.Parse(textBox3.Text);
-                    string b = batch.Substring(batch.LastIndexOf("\\"));
+                    string b = batch.Substring(batch.LastIndexOf(Path.DirectorySeparatorChar));
                     // The results folder is a sibling of the chosen folder, named as its path plus
                     // "_Results" plus the stamp. Under it each experiment, its first group and
                     // every batch are recreated by name.
                     parent_new = (main_folder + "_Results" + date_number);
 
                     string dire = (parent_new) +
-                                 experiment.Substring(experiment.LastIndexOf("\\")) +
-                                 group.Substring(group.LastIndexOf("\\")) +
+                                 experiment.Substring(experiment.LastIndexOf(Path.DirectorySeparatorChar)) +
+                                 group.Substring(group.LastIndexOf(Path.DirectorySeparatorChar)) +
                                  b;
 
 
@@ -1165,7 +1172,7 @@ namespace ToolConnect
                                 int k = Int32.Parse(i.Name) - 1;
                                 if ((binx == 60 && (plates[59].Contains("87") && plates[49].Contains("74"))))
                                     k = ff.find(tmp, k + 1);
-                                string file_to_copy = dire + plates[k].Substring(plates[k].LastIndexOf("\\"));
+                                string file_to_copy = dire + plates[k].Substring(plates[k].LastIndexOf(Path.DirectorySeparatorChar));
                                 File.Copy(plates[k], file_to_copy, true);
                             }
                         }
@@ -1184,7 +1191,7 @@ namespace ToolConnect
                                 // which matches 4095 files on a 64 by 64 grid.
                                 if ((re.GetPixel(x * 3, y * 3) != gg.GetPixel(x * 3, y * 3)) && (x != 0 || y != 0))
                                 {
-                                    string file_to_copy = dire + plates[x + 64 * y - 1].Substring(plates[x + 64 * y - 1].LastIndexOf("\\"));
+                                    string file_to_copy = dire + plates[x + 64 * y - 1].Substring(plates[x + 64 * y - 1].LastIndexOf(Path.DirectorySeparatorChar));
                                     File.Copy(plates[x + 64 * y - 1], file_to_copy, true);
 
                                 }
