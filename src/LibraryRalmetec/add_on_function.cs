@@ -1457,6 +1457,55 @@ namespace LibraryRalmetec
             return functionals_value;
                
         }
+        //read_binned_trains() legge gli N file di un set ordinati per numero di elettrodo, come JE, e
+        //restituisce per ciascuno il treno binnato: spike contati per bin di fs*bin/1000 campioni
+        //(i campioni finali che non riempiono un bin sono scartati).
+        //id_el: numeri degli elettrodi ordinati
+        //active: posizioni (0-based) degli elettrodi con frequenza media >= min_rate (spike/s),
+        //calcolata come in JE sul numero di righe del file
+        public double[][] read_binned_trains(string address, int N, double freq, double bintime, double min_rate, out int[] id_el, out int[] active)
+        {
+            string[] T = Directory.GetFiles(address);
+            id_el = new int[T.Length];
+            for (int i = 0; i < T.Length; i++) id_el[i] = int.Parse(Path.GetFileNameWithoutExtension(T[i].Substring(T[i].LastIndexOf("_") + 1)));
+            Array.Sort(id_el);
+            int BIN = (int)Math.Truncate((bintime * freq) / 1000);
+            double[][] trains = new double[N][];
+            System.Collections.Generic.List<int> act = new System.Collections.Generic.List<int>();
+            for (int i = 0; i < N; i++)
+            {
+                int pos = electrode_find_file_position(T, id_el[i].ToString());
+                string[] lines = File.ReadAllLines(T[pos == -1 ? i : pos]);
+                int durata = int.Parse(lines[0]);
+                trains[i] = new double[durata / BIN];
+                // The last line of the file is the empty one, as JE reads it.
+                for (int j = 1; j < lines.Length - 1; j++)
+                {
+                    int b = (int.Parse(lines[j]) - 1) / BIN;
+                    if (b < trains[i].Length) trains[i][b]++;
+                }
+                if (lines.Length / (durata / freq) >= min_rate) act.Add(i);
+            }
+            active = act.ToArray();
+            return trains;
+        }
+        //write_correlation_files() scrive in crosscorrfolder un file r<name>_<idy[ap]>.txt per ogni
+        //elettrodo attivo: per ogni partner bp = ap..nchNS-1 una riga di intestazione e i 2L+1 valori
+        //di corr(ap, bp), ritardi -L..L, nel formato letto da Compute_Max_correlation_peak
+        public void write_correlation_files(string crosscorrfolder, string name, int[] idy, Func<int, int, double[]> corr)
+        {
+            Directory.CreateDirectory(crosscorrfolder);
+            for (int ap = 0; ap < idy.Length; ap++)
+            {
+                StreamWriter wr = new StreamWriter(crosscorrfolder + "/r" + name + "_" + idy[ap] + ".txt");
+                for (int bp = ap; bp < idy.Length; bp++)
+                {
+                    wr.WriteLine("r" + idy[ap] + "_" + idy[bp]);
+                    foreach (double v in corr(ap, bp)) wr.WriteLine(v.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                }
+                wr.Dispose();
+            }
+        }
         public double[] plot_raster(string address,float mfr,float fs,float time,float start_time,Chart ch,Color c,int ss,string style)
         {
             ch.Series.Clear();
@@ -1466,6 +1515,8 @@ namespace LibraryRalmetec
 
         ch.Series[0].IsVisibleInLegend = false;
         string[] files = Directory.GetFiles(address);
+        // Sorted by name, as Windows lists them, so the rows follow the electrodes.
+        Array.Sort(files, StringComparer.OrdinalIgnoreCase);
         time /= 1000;
         int num_ele = files.Length;
         double[] fr = new double[num_ele];
@@ -1509,28 +1560,20 @@ namespace LibraryRalmetec
             rdfile2.Dispose();
             inputfile2.Close();
 
-            // Channels with a rate equal to mfr are plotted and counted here, but they are left
-            // out of fr_temp below, which uses a strict comparison.
+            // Channels with a rate equal to mfr are plotted and counted here, and kept in fr_temp
+            // below with the same comparison.
             if(fr[i]>=mfr)
             {
                 count++; 
                 INDX = INDX + i.ToString() + "\n";
-                int j2 = 1;
-                // Plotting stops at the first spike outside (start, end), so spikes are assumed to
-                // be in ascending order. A file with no spikes has cnt 1 and reading temp[1]
-                // throws.
-                while (num_range_start < temp[j2] && temp[j2] < num_range)
+                // Spikes are in ascending order: those up to the start are skipped, and plotting
+                // stops at the first spike at or after the end. temp[1..cnt-2] hold the spikes.
+                for (int j2 = 1; j2 < cnt - 1 && temp[j2] < num_range; j2++)
                 {
-                    
                     // Rows are numbered from 1 in file order, so the y position of a channel
-                    // matches its index in Directory.GetFiles plus 1.
-                    ch.Series[0].Points.AddXY((double)(temp[j2] / fs), i + 1);
-                    j2++;
-                    if (j2 == cnt)
-                    {
-                        break;
-                    }
-                    
+                    // matches its index in the sorted file list plus 1.
+                    if (num_range_start < temp[j2])
+                        ch.Series[0].Points.AddXY((double)(temp[j2] / fs), i + 1);
                 }
             }
 
@@ -1544,7 +1587,7 @@ namespace LibraryRalmetec
         int flag=0;
         for (int i = 0; i < num_ele; i++)
         {
-            if (fr[i] > mfr)
+            if (fr[i] >= mfr)
             {
                 fr_temp[flag] = fr[i];
                 flag++;

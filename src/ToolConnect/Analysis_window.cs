@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace ToolConnect
+{
+    /// <summary>
+    /// What every analysis window shares with JE: the main window it belongs to, its inputs laid
+    /// out in one column on the left, the main window's layout re-applied when it opens or closes,
+    /// and no moving.
+    /// </summary>
+    public class Analysis_window : Form
+    {
+        public Form_main form;
+        private int next_y = 28;
+
+        public Analysis_window()
+        {
+            this.AutoScroll = true;
+            this.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.ClientSize = new System.Drawing.Size(1000, 640);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Load += new System.EventHandler(this.relayout);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Analysis_window_FormClosed);
+        }
+
+        //adds one input under the previous one, with its caption above it
+        protected T add_input<T>(string caption, T control) where T : Control
+        {
+            Label label = new Label();
+            label.AutoSize = true;
+            label.BackColor = System.Drawing.SystemColors.ControlLightLight;
+            label.Location = new System.Drawing.Point(12, next_y);
+            label.Text = caption;
+            control.Location = new System.Drawing.Point(15, next_y + 20);
+            control.Size = new System.Drawing.Size(200, 22);
+            this.Controls.Add(label);
+            this.Controls.Add(control);
+            next_y += 56;
+            return control;
+        }
+
+        protected TextBox add_input(string caption, string text)
+        {
+            return add_input(caption, new TextBox { Text = text });
+        }
+
+        //y below the last input
+        protected int inputs_bottom
+        {
+            get { return next_y; }
+        }
+
+        //the sets copied by Selection Completed: every batch folder of the first subfolder of each
+        //chosen experiment
+        protected string[] copied_sets()
+        {
+            if (form.experiments2 == null) return new string[0];
+            return form.experiments2.Take(form.number_experiments)
+                .SelectMany(experiment => Directory.GetDirectories(Directory.GetDirectories(experiment)[0]))
+                .OrderBy(s => s, StringComparer.OrdinalIgnoreCase).ToArray();
+        }
+
+        // Re-applies the main window's current arrangement mode, as JE does.
+        private void relayout(object sender, EventArgs e)
+        {
+            if (form.flag == 0 || form.flag == 3)
+                form.fullWindowToolStripMenuItem_CheckedChanged(form, e);
+            else if (form.flag == 1)
+                form.tileVerticallyToolStripMenuItem_Click(form, e);
+            else if (form.flag == 2)
+                form.tileHorizzontallyToolStripMenuItem_Click(form, e);
+        }
+
+        protected virtual void Analysis_window_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            relayout(sender, e);
+        }
+
+        //the window cannot be moved
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_SYSCOMMAND = 0x0112;
+            const int SC_MOVE = 0xF010;
+            const int WM_NCLBUTTONDOWN = 0x00A1;
+            const int HTCAPTION = 2;
+            if (m.Msg == WM_SYSCOMMAND && m.WParam.ToInt32() == SC_MOVE)
+                return;
+            if (m.Msg == WM_NCLBUTTONDOWN && m.WParam.ToInt32() == HTCAPTION)
+                return;
+            base.WndProc(ref m);
+        }
+    }
+}
