@@ -218,10 +218,11 @@ namespace LibraryRalmetec
                 // preceded by one line that is skipped.
                 for (int bp = ap; bp < nchNS; bp++)
                 {
-                   // max restarts at 0 for every pair, so a pair whose correlation values are all
-                   // zero or negative keeps a peak of 0. lag_max is not reset, so in that case it
-                   // keeps the lag from the previous pair.
+                   // max and lag_max restart at 0 for every pair, so a pair whose correlation
+                   // values in the search window are all zero or negative keeps a peak of 0 and a
+                   // lag before zero lag, which marks it as having no peak.
                    max = 0;
+                   lag_max = 0;
                     sr.ReadLine();
                 for (int i = 0; i < 2 * L + 1; i++)
                 {
@@ -238,7 +239,7 @@ namespace LibraryRalmetec
                             if (corr[i] > max)
                             {
                                 max = corr[i];
-
+                                lag_max = i;
 
 
                             }
@@ -309,12 +310,11 @@ namespace LibraryRalmetec
                     else if (flag == 0)
 
                     {
-                        // The direction comes from the first index in the whole block whose value
-                        // equals the peak, not only from the searched window. A peak at or after
-                        // zero lag is stored as ap->bp, and one before zero lag as bp->ap. The
-                        // opposite entry is set to 0, so the directed matrix keeps at most one
-                        // direction per pair.
-                        if (!(fun.find(corr, max) < L))
+                        // The direction comes from the lag of the peak found in the searched
+                        // window. A peak at or after zero lag is stored as ap->bp, and one before
+                        // zero lag as bp->ap. The opposite entry is set to 0, so the directed
+                        // matrix keeps at most one direction per pair.
+                        if (!(lag_max < L))
                         {
                             vett[nchNS*ap + bp] = max;
                             vett[nchNS*bp+ap]=0;

@@ -13,7 +13,8 @@ namespace ToolConnect
     public class Analysis_window : Form
     {
         public Form_main form;
-        private int next_y = 28;
+        //y of the next input
+        protected int next_y = 28;
 
         public Analysis_window()
         {
@@ -46,12 +47,6 @@ namespace ToolConnect
         protected TextBox add_input(string caption, string text)
         {
             return add_input(caption, new TextBox { Text = text });
-        }
-
-        //y below the last input
-        protected int inputs_bottom
-        {
-            get { return next_y; }
         }
 
         //the sets copied by Selection Completed: every batch folder of the first subfolder of each

@@ -63,7 +63,8 @@ namespace ToolConnect
         //adds COMPUTE and the progress controls; called once the inputs are in place
         protected void add_compute_controls()
         {
-            int y = inputs_bottom + 10;
+            int y = next_y + 10;
+            next_y += 60;
             button1 = new Button { Text = "COMPUTE", Location = new System.Drawing.Point(15, y), Size = new System.Drawing.Size(169, 41), BackColor = System.Drawing.SystemColors.ButtonFace };
             button1.Click += new System.EventHandler(this.button1_Click);
             button2 = new Button { Text = "Open Results", Location = new System.Drawing.Point(400, 160), Size = new System.Drawing.Size(157, 25), Visible = false };
@@ -75,8 +76,6 @@ namespace ToolConnect
             perc2 = new TextBox { Location = new System.Drawing.Point(710, 94), Size = new System.Drawing.Size(64, 22), Visible = false, Enabled = false };
             START_TIME = add_input("Start time of the Algorithm", new TextBox { Visible = false, Enabled = false });
             END_TIME = add_input("End time", new TextBox { Visible = false, Enabled = false });
-            START_TIME.Top += 50;
-            END_TIME.Top += 50;
             this.Controls.AddRange(new Control[] { button1, button2, label14, progressBar1, perc, progressBar2, perc2 });
             this.Controls.Add(new Label { Text = "Processing Single Experiment", AutoSize = true, Location = new System.Drawing.Point(260, 28) });
             this.Controls.Add(new Label { Text = "Total experiments", AutoSize = true, Location = new System.Drawing.Point(260, 74) });

@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+using static ToolConnect.Tests.Harness;
+
+namespace ToolConnect.Tests
+{
+    public class CorrelationTests
+    {
+        // 2 s at 10 kHz, 1 ms bins. 1 (A) fires every 50 bins, 2 (B) 3 bins after A, 3 (C) 25 bins
+        // after A, far from every other spike, 4 (D) is silent, and 5 (E) fires both 3 bins after
+        // A and 8 bins before it.
+        internal static Form_main SelectedChain()
+        {
+            string data = NewFolder();
+            int[] a = Every(101, 500, 18601);
+            WriteSet(data, "Exp1", "Batch1", 20000, new Dictionary<string, int[]>
+            {
+                ["1"] = a,
+                ["2"] = a.Select(s => s + 30).ToArray(),
+                ["3"] = a.Select(s => s + 250).ToArray(),
+                ["4"] = new int[0],
+                ["5"] = a.SelectMany(s => new[] { s - 80, s + 30 }).OrderBy(s => s).ToArray(),
+            });
+            var main = Load(data);
+            Select(main);
+            return main;
+        }
+
+        internal static string RunCCTimeDomain(Form_main main)
+        {
+            var cc = Open<CC_time_domain>(main, "buttonTime_Click");
+            Set(cc, "textBox1", "5");
+            Set(cc, "textBox4", "10");
+            Set(cc, "textBox5", "5");
+            Compute(cc);
+            return Path.Combine(Sets(main).Single(), "CCTD10000Hz-1msec");
+        }
+
+        [Fact]
+        public void CC_time_domain_links_A_to_B_with_its_delay_and_writes_the_r_files()
+        {
+            var main = SelectedChain();
+            string res = RunCCTimeDomain(main);
+
+            var directed = ReadMatrix(Path.Combine(res, "CC_CM_Directed.txt"));
+            Assert.Equal(1.0, directed[0][1], 6);
+            Assert.Equal(0, directed[1][0]);
+            Assert.Equal(0, directed[0][2]);
+            // A and E peak alike at +3 and, outside the search range, at -8 bins: the link is A -> E.
+            Assert.Equal(System.Math.Sqrt(0.5), directed[0][4], 6);
+            Assert.Equal(0, directed[4][0]);
+
+            var delay = ReadMatrix(Path.Combine(res, "CCDelay_Matrix.txt"));
+            Assert.Equal(3, delay[0][1]);
+            Assert.Equal(3, delay[1][0]);
+            Assert.Equal(-1, delay[0][2]);
+            Assert.Equal(-1, delay[1][2]);
+            Assert.All(delay[3], d => Assert.Equal(-1, d));
+            Assert.True(File.Exists(Path.Combine(res, "CC_CM_Symmetric.txt")));
+
+            // One file per active electrode: a header and 2L+1 values for each partner from itself on.
+            string[] r1 = File.ReadAllLines(Path.Combine(res, "CC10msec", "rBatch1_1.txt"));
+            Assert.Equal(4 * 22, r1.Length);
+            Assert.Equal(1.0, double.Parse(r1[22 + 1 + 13], System.Globalization.CultureInfo.InvariantCulture), 6);
+            Assert.Equal(22, File.ReadAllLines(Path.Combine(res, "CC10msec", "rBatch1_5.txt")).Length);
+            Assert.False(File.Exists(Path.Combine(res, "CC10msec", "rBatch1_4.txt")));
+            Assert.True(File.Exists(Path.Combine(Directory.GetParent(main.experiments2[0]).FullName, "Log_CCTD.txt")));
+        }
+    }
+}
