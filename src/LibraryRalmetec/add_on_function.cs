@@ -122,9 +122,9 @@ namespace LibraryRalmetec
             Matrix<Complex> Mat1 = new MathNet.Numerics.LinearAlgebra.Complex.DenseMatrix(prova.RowCount, prova.ColumnCount);
             Matrix<Complex> U = inter.U;
             Matrix<Complex> VT = inter.VT;
-            // The rank threshold uses float.Epsilon, the smallest positive float, so almost any
-            // nonzero singular value counts toward the rank.
-            double eps = prova.ColumnCount * float.Epsilon;
+            // Singular values below the round-off level of the largest one (machine epsilon of a
+            // double times the size) do not count toward the rank.
+            double eps = prova.ColumnCount * Sig[0].Magnitude * 2.220446049250313e-16;
             int count = 0;
             for (int i = 0; i < (prova.RowCount); i++)
             {
@@ -157,12 +157,12 @@ namespace LibraryRalmetec
                 if (count == 1)
                 {
                     Complex scal = Mat[0, 0];
-                    Matrix<Complex> Mat2 = ((VT.SubMatrix(0, count, 0, prova.ColumnCount)).Transpose()) * ((U.SubMatrix(0, prova.ColumnCount, 0, count)).Transpose()) * scal;
+                    Matrix<Complex> Mat2 = ((VT.SubMatrix(0, count, 0, prova.ColumnCount)).ConjugateTranspose()) * ((U.SubMatrix(0, prova.ColumnCount, 0, count)).ConjugateTranspose()) * scal;
                     return Mat2;
                  }
                 else
                 {
-                    Matrix<Complex> Mat2 = ((VT.SubMatrix(0, count, 0, prova.ColumnCount)).Transpose()) * Mat * ((U.SubMatrix(0, prova.RowCount, 0, count)).Transpose());
+                    Matrix<Complex> Mat2 = ((VT.SubMatrix(0, count, 0, prova.ColumnCount)).ConjugateTranspose()) * Mat * ((U.SubMatrix(0, prova.RowCount, 0, count)).ConjugateTranspose());
                     return Mat2;
                 }
 
