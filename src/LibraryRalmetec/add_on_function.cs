@@ -1466,9 +1466,7 @@ namespace LibraryRalmetec
         public double[][] read_binned_trains(string address, int N, double freq, double bintime, double min_rate, out int[] id_el, out int[] active)
         {
             string[] T = Directory.GetFiles(address);
-            id_el = new int[T.Length];
-            for (int i = 0; i < T.Length; i++) id_el[i] = int.Parse(Path.GetFileNameWithoutExtension(T[i].Substring(T[i].LastIndexOf("_") + 1)));
-            Array.Sort(id_el);
+            id_el = electrode_numbers(T);
             int BIN = (int)Math.Truncate((bintime * freq) / 1000);
             double[][] trains = new double[N][];
             System.Collections.Generic.List<int> act = new System.Collections.Generic.List<int>();
@@ -1488,6 +1486,13 @@ namespace LibraryRalmetec
             }
             active = act.ToArray();
             return trains;
+        }
+        //electrode_numbers() restituisce i numeri degli elettrodi (dopo l'ultimo "_" del nome) ordinati
+        public int[] electrode_numbers(string[] files)
+        {
+            int[] id_el = files.Select(f => int.Parse(Path.GetFileNameWithoutExtension(f.Substring(f.LastIndexOf("_") + 1)))).ToArray();
+            Array.Sort(id_el);
+            return id_el;
         }
         //write_correlation_files() scrive in crosscorrfolder un file r<name>_<idy[ap]>.txt per ogni
         //elettrodo attivo: per ogni partner bp = ap..nchNS-1 una riga di intestazione e i 2L+1 valori

@@ -44,13 +44,12 @@ namespace ToolConnect
         //lines "name<tab>value" of the log
         protected virtual string[] log_parameters() { return new string[0]; }
 
-        //<set>/<tag><fs>Hz-<bin>msec, named as JE names its folder
-        protected string results_folder(string address)
+        //<set>/<tag><fs>Hz-<bin>msec, named as JE names its folder; another window's tag finds
+        //that window's folder
+        protected string results_folder(string address, string folder_tag = null)
         {
             string b = bintime.ToString();
-            string res = address + "/" + tag + freq.ToString() + "Hz-" + (b.Length > 3 ? b.Substring(0, 3) : b) + "msec";
-            Directory.CreateDirectory(res);
-            return res;
+            return address + "/" + (folder_tag ?? tag) + freq.ToString() + "Hz-" + (b.Length > 3 ? b.Substring(0, 3) : b) + "msec";
         }
 
         //progress inside the current set

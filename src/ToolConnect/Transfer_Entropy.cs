@@ -68,6 +68,7 @@ namespace ToolConnect
             }
 
             //scrivo TE su file txt, come JE.txt
+            Directory.CreateDirectory(results_folder(address));
             StreamWriter writer = new StreamWriter(results_folder(address) + "/TE.txt");
             for (int i = 0; i < N; i++)
             {

@@ -68,5 +68,38 @@ namespace ToolConnect.Tests
             Assert.False(File.Exists(Path.Combine(res, "CC10msec", "rBatch1_4.txt")));
             Assert.True(File.Exists(Path.Combine(Directory.GetParent(main.experiments2[0]).FullName, "Log_CCTD.txt")));
         }
+
+        [Fact]
+        public void Thresh_CM_keeps_the_weights_at_or_above_mean_plus_n_SD_and_names_a_missing_result()
+        {
+            var main = SelectedChain();
+            string res = RunCCTimeDomain(main);
+            double[] w = ReadMatrix(Path.Combine(res, "CC_CM_Directed.txt")).SelectMany(r => r).ToArray();
+            double[] nz = w.Where(v => v != 0).ToArray();
+            double mean = nz.Average(), sd = System.Math.Sqrt(nz.Sum(v => (v - mean) * (v - mean)) / (nz.Length - 1));
+            foreach (int n in new[] { 0, 1 })
+            {
+                var cm = Open<Connectivity_Matrix>(main, "computeThreshCMToolStripMenuItem_Click");
+                Set(cm, "textBox4", "10");
+                Set(cm, "textBox5", "5");
+                Set(cm, "textBox6", n.ToString());
+                Compute(cm);
+                cm.Close();
+                double[] tcm = ReadMatrix(Path.Combine(res, "CC_TCM_n=" + n + ".txt")).SelectMany(r => r).ToArray();
+                Assert.Equal(w.Select(v => v >= mean + n * sd - 1e-9 ? v : 0), tcm, new DoubleComparer());
+            }
+            Assert.Single(File.ReadAllLines(Path.Combine(res, "CC_TCM_n=1.txt")).SelectMany(l => l.Split('\t')), v => v != "" && v != "0");
+
+            var missing = Open<Connectivity_Matrix>(main, "computeThreshCMToolStripMenuItem_Click");
+            Set(missing, "textBox4", "10");
+            Get<System.Windows.Forms.ComboBox>(missing, "comboBox1").SelectedIndex = 2;
+            Assert.Contains("Correlation folder not found", Compute(missing));
+        }
+
+        class DoubleComparer : IEqualityComparer<double>
+        {
+            public bool Equals(double a, double b) => System.Math.Abs(a - b) < 1e-9;
+            public int GetHashCode(double v) => 0;
+        }
     }
 }

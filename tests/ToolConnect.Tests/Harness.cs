@@ -109,15 +109,17 @@ namespace ToolConnect.Tests
         public static List<string> Compute(Form window)
         {
             var worker = Get<BackgroundWorker>(window, "backgroundWorker1");
-            var seen = Answering(() => Get<Button>(window, "button1").PerformClick(), Ok);
-            var end = DateTime.Now.AddMinutes(2);
-            while (worker.IsBusy && DateTime.Now < end)
+            return Answering(() =>
             {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(5); }
-            return seen;
+                Get<Button>(window, "button1").PerformClick();
+                var end = DateTime.Now.AddMinutes(2);
+                while (worker.IsBusy && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(5); }
+            }, Ok);
         }
 
         /// <summary>The copied set folders, in name order, under the results root.</summary>
