@@ -49,14 +49,28 @@ namespace ToolConnect
             return add_input(caption, new TextBox { Text = text });
         }
 
-        //the sets copied by Selection Completed: every batch folder of the first subfolder of each
-        //chosen experiment
-        protected string[] copied_sets()
+        //<set>/<tag><fs>Hz-<bin>msec: the bin keeps its first three characters, as JE names its folder
+        protected static string results_folder(string address, string tag, double freq, double bintime)
         {
-            if (form.experiments2 == null) return new string[0];
-            return form.experiments2.Take(form.number_experiments)
+            string b = bintime.ToString();
+            return address + "/" + tag + freq.ToString() + "Hz-" + (b.Length > 3 ? b.Substring(0, 3) : b) + "msec";
+        }
+
+        //the sets copied by Selection Completed: every batch folder of the first subfolder of each
+        //chosen experiment, listed in comboBox by their path under the results root
+        protected string[] sets = new string[0];
+
+        protected void fill_sets(ComboBox comboBox)
+        {
+            comboBox.Items.Clear();
+            if (form.experiments2 == null) return;
+            string root = Directory.GetParent(form.experiments2[0]).ToString();
+            sets = form.experiments2.Take(form.number_experiments)
                 .SelectMany(experiment => Directory.GetDirectories(Directory.GetDirectories(experiment)[0]))
                 .OrderBy(s => s, StringComparer.OrdinalIgnoreCase).ToArray();
+            foreach (string set in sets)
+                comboBox.Items.Add(set.Substring(root.Length + 1));
+            if (sets.Length > 0) comboBox.SelectedIndex = 0;
         }
 
         // Re-applies the main window's current arrangement mode, as JE does.

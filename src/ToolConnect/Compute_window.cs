@@ -48,8 +48,7 @@ namespace ToolConnect
         //that window's folder
         protected string results_folder(string address, string folder_tag = null)
         {
-            string b = bintime.ToString();
-            return address + "/" + (folder_tag ?? tag) + freq.ToString() + "Hz-" + (b.Length > 3 ? b.Substring(0, 3) : b) + "msec";
+            return results_folder(address, folder_tag ?? tag, freq, bintime);
         }
 
         //progress inside the current set

@@ -13,7 +13,6 @@ namespace ToolConnect
     /// </summary>
     public class RasterPlot : Analysis_window
     {
-        private string[] sets = new string[0];
         private ComboBox comboBox1;
         private TextBox textBox2;
         private TextBox textBox1;
@@ -31,7 +30,7 @@ namespace ToolConnect
         {
             this.Text = "Raster Plot";
             comboBox1 = add_input("Set", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
-            comboBox1.DropDown += new System.EventHandler(this.fill_sets);
+            comboBox1.DropDown += (sender, e) => fill_sets(comboBox1);
             textBox2 = add_input("Frequency Sampling (Hz)", "10000");
             textBox1 = add_input("Minimum Mean Firing Rate(spike/s)", "0.1");
             START_TIME = add_input("Start time (s)", "0");
@@ -51,17 +50,7 @@ namespace ToolConnect
             chart1 = new Chart { Location = new System.Drawing.Point(240, 28), Size = new System.Drawing.Size(740, 580) };
             chart1.ChartAreas.Add(new ChartArea("ChartArea1"));
             this.Controls.Add(chart1);
-            this.Load += new System.EventHandler(this.fill_sets);
-        }
-
-        //the sets of the current selection
-        private void fill_sets(object sender, EventArgs e)
-        {
-            sets = copied_sets();
-            comboBox1.Items.Clear();
-            foreach (string set in sets)
-                comboBox1.Items.Add(set.Substring(Directory.GetParent(form.experiments2[0]).ToString().Length + 1));
-            if (sets.Length > 0) comboBox1.SelectedIndex = 0;
+            this.Load += (sender, e) => fill_sets(comboBox1);
         }
 
         private void button3_Click(object sender, EventArgs e)

@@ -96,6 +96,27 @@ namespace ToolConnect.Tests
             Assert.Contains("Correlation folder not found", Compute(missing));
         }
 
+        [Fact]
+        public void Correlogram_reads_the_pair_with_its_lags_and_mirrors_the_reverse_pair()
+        {
+            var main = SelectedChain();
+            RunCCTimeDomain(main);
+            var plot = Open<plot_Correlogram>(main, "drawCorrelogramToolStripMenuItem_Click");
+            Set(plot, "textBox4", "10");
+            System.Func<string, string, (double, List<string>)> peak = (e1, e2) =>
+            {
+                Set(plot, "textBox5", e1);
+                Set(plot, "textBox6", e2);
+                var seen = Answering(() => Get<System.Windows.Forms.Button>(plot, "button1").PerformClick(), Ok);
+                var points = Get<System.Windows.Forms.DataVisualization.Charting.Chart>(plot, "chart1").Series[0].Points;
+                return (points.OrderByDescending(p => p.YValues[0]).First().XValue, seen);
+            };
+            Assert.Equal(3, peak("1", "2").Item1);
+            Assert.Equal(-3, peak("2", "1").Item1);
+            Assert.Equal(21, Get<System.Windows.Forms.DataVisualization.Charting.Chart>(plot, "chart1").Series[0].Points.Count);
+            Assert.Equal(new[] { "Electrode not found" }, peak("1", "4").Item2);
+        }
+
         class DoubleComparer : IEqualityComparer<double>
         {
             public bool Equals(double a, double b) => System.Math.Abs(a - b) < 1e-9;
