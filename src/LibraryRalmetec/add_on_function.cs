@@ -1349,9 +1349,8 @@ namespace LibraryRalmetec
             {
                 Vector<double> k1 = (Vector<double>)CM.RowAbsoluteSums();
                 Vector<double> k2 = (Vector<double>)CM.Power(3).Diagonal();
-                // cyc3 counts two-step cycles using the weighted TCM rather than the binary G1, so
-                // for weighted input it is a weighted sum, not a count.
-                Vector<double> cyc3 = (Vector<double>)TCM.Power(2).Diagonal();
+                // cyc3 counts the two-step cycles of the binary G1, the links that go both ways.
+                Vector<double> cyc3 = (Vector<double>)G1.Power(2).Diagonal();
                 double[] k3 = new double[numchannels];
                 k2 = k2.Divide(2);
                 for (int i = 0; i < numchannels; i++)
@@ -1371,9 +1370,9 @@ namespace LibraryRalmetec
                 Vector<double> d_out = (Vector<double>)G1.RowAbsoluteSums();
                 if (num_link_selected == true)
                 {
-                    // Each link adds 1 to one node's in-degree and 1 to another's out-degree, so
-                    // this total is twice the number of directed links in G1.
-                    int Eff = (int)(d_in.Sum() + d_out.Sum());
+                    // Each link adds 1 to one node's out-degree, so their total is the number of
+                    // directed links in G1.
+                    int Eff = (int)d_out.Sum();
                     functionals_value[2] = Eff;
 
                 }
@@ -1407,10 +1406,9 @@ namespace LibraryRalmetec
                 SparseMatrix lambda = new SparseMatrix(numchannels, numchannels);
                 
                 int n = 1;
-                // D, D_old and G1 all refer to the same matrix object, so writing distances into D
-                // also changes G1 and D_old while the powers are still being computed. The loop
-                // stops when a pass marks no new pair.
-                D = G1;
+                // D is a copy of G1, so writing distances into D leaves G1 as it is while its
+                // powers are taken in D_old. The loop stops when a pass marks no new pair.
+                D = (SparseMatrix)G1.Clone();
                 D_old = G1;
                 do
                 {

@@ -60,14 +60,19 @@ namespace ToolConnect
         //chosen experiment, listed in comboBox by their path under the results root
         protected string[] sets = new string[0];
 
+        protected string[] copied_sets()
+        {
+            return form.experiments2.Take(form.number_experiments)
+                .SelectMany(experiment => Directory.GetDirectories(Directory.GetDirectories(experiment)[0]))
+                .OrderBy(s => s, StringComparer.OrdinalIgnoreCase).ToArray();
+        }
+
         protected void fill_sets(ComboBox comboBox)
         {
             comboBox.Items.Clear();
             if (form.experiments2 == null) return;
             string root = Directory.GetParent(form.experiments2[0]).ToString();
-            sets = form.experiments2.Take(form.number_experiments)
-                .SelectMany(experiment => Directory.GetDirectories(Directory.GetDirectories(experiment)[0]))
-                .OrderBy(s => s, StringComparer.OrdinalIgnoreCase).ToArray();
+            sets = copied_sets();
             foreach (string set in sets)
                 comboBox.Items.Add(set.Substring(root.Length + 1));
             if (sets.Length > 0) comboBox.SelectedIndex = 0;
