@@ -1492,6 +1492,15 @@ namespace LibraryRalmetec
             Array.Sort(id_el);
             return id_el;
         }
+        //correlation_file_electrodes() legge dai nomi dei file r<name>_<idy>.txt di crosscorrfolder
+        //i numeri degli elettrodi attivi, ordinati, e name
+        public int[] correlation_file_electrodes(string crosscorrfolder, out string name)
+        {
+            string[] r = Directory.GetFiles(crosscorrfolder, "r*.txt");
+            string first = Path.GetFileName(r[0]);
+            name = first.Substring(1, first.LastIndexOf("_") - 1);
+            return electrode_numbers(r);
+        }
         //write_correlation_files() scrive in crosscorrfolder un file r<name>_<idy[ap]>.txt per ogni
         //elettrodo attivo: per ogni partner bp = ap..nchNS-1 una riga di intestazione e i 2L+1 valori
         //di corr(ap, bp), ritardi -L..L, nel formato letto da Compute_Max_correlation_peak

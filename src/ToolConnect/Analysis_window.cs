@@ -56,6 +56,15 @@ namespace ToolConnect
             return address + "/" + tag + freq.ToString() + "Hz-" + (b.Length > 3 ? b.Substring(0, 3) : b) + "msec";
         }
 
+        //the correlation results that CC_time_domain and CC_PC_frequency_Domain write
+        protected static readonly object[] correlation_results = { "CC time domain", "CC frequency domain", "PC frequency domain" };
+
+        //folder of correlation result i of a set: <set>/<CCTD|CCPCFD><fs>Hz-<bin>msec/<CC|PC><window>msec
+        protected static string correlation_folder(string address, int result, double freq, double bintime, double window)
+        {
+            return results_folder(address, result == 0 ? "CCTD" : "CCPCFD", freq, bintime) + "/" + (result == 2 ? "PC" : "CC") + window + "msec";
+        }
+
         //the sets copied by Selection Completed: every batch folder of the first subfolder of each
         //chosen experiment, listed in comboBox by their path under the results root
         protected string[] sets = new string[0];

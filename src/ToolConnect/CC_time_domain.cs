@@ -10,42 +10,12 @@ namespace ToolConnect
     /// every pair of active electrodes, lags -L..L, goes into r files in a correlation folder, and
     /// add_on_function.Connectivity_Matrix writes the CC connectivity and delay matrices beside it.
     /// </summary>
-    public class CC_time_domain : Compute_window
+    public class CC_time_domain : Correlation_window
     {
-        private TextBox textBox2;
-        private TextBox textBox3;
-        private TextBox textBox1;
-        private TextBox textBox4;
-        private TextBox textBox5;
-        private double lgth_train;
-        private double window;
-        private int max_range;
-
         public CC_time_domain()
         {
             this.Text = "CC Time Domain";
             tag = "CCTD";
-            textBox2 = add_input("Frequency Sampling (Hz)", "10000");
-            textBox3 = add_input("Bin (ms)", "1");
-            textBox1 = add_input("Minimum Mean Firing Rate(spike/s)", "0.1");
-            textBox4 = add_input("Correlation window (ms)", "50");
-            textBox5 = add_input("Max range to search for the peak (bin)", "10");
-            add_compute_controls();
-        }
-
-        protected override void read_inputs()
-        {
-            freq = double.Parse(textBox2.Text);
-            bintime = double.Parse(textBox3.Text);
-            lgth_train = double.Parse(textBox1.Text);
-            window = double.Parse(textBox4.Text);
-            max_range = int.Parse(textBox5.Text);
-        }
-
-        protected override string[] log_parameters()
-        {
-            return new[] { "Bin size (ms)\t\t\t\t" + bintime, "Sampling Frequency (Hz)\t\t\t" + freq, "minimum mean firing rate (spike/s)\t" + lgth_train,
-                           "Correlation window (ms)\t\t\t" + window, "Max range (bin)\t\t\t\t" + max_range };
         }
 
         protected override void compute_set(string address, int N)

@@ -44,11 +44,10 @@ namespace ToolConnect
         //lines "name<tab>value" of the log
         protected virtual string[] log_parameters() { return new string[0]; }
 
-        //<set>/<tag><fs>Hz-<bin>msec, named as JE names its folder; another window's tag finds
-        //that window's folder
-        protected string results_folder(string address, string folder_tag = null)
+        //<set>/<tag><fs>Hz-<bin>msec, named as JE names its folder
+        protected string results_folder(string address)
         {
-            return results_folder(address, folder_tag ?? tag, freq, bintime);
+            return results_folder(address, tag, freq, bintime);
         }
 
         //progress inside the current set

@@ -22,8 +22,7 @@ namespace ToolConnect
         private double window;
         private int max_range;
         private double n_dev;
-        private string Method;
-        private string result_tag;
+        private int result;
 
         public Connectivity_Matrix()
         {
@@ -35,7 +34,7 @@ namespace ToolConnect
             textBox5 = add_input("Max range to search for the peak (bin)", "10");
             textBox6 = add_input("n (standard deviations)", "1");
             comboBox1 = add_input("Correlation result", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
-            comboBox1.Items.AddRange(new object[] { "CC time domain", "CC frequency domain", "PC frequency domain" });
+            comboBox1.Items.AddRange(correlation_results);
             comboBox1.SelectedIndex = 0;
             add_compute_controls();
         }
@@ -47,35 +46,29 @@ namespace ToolConnect
             window = double.Parse(textBox4.Text);
             max_range = int.Parse(textBox5.Text);
             n_dev = double.Parse(textBox6.Text);
-            int result = (int)this.Invoke((Func<int>)(() => comboBox1.SelectedIndex));
-            //the folders CC_time_domain and CC_PC_frequency_Domain write
-            result_tag = result == 0 ? "CCTD" : "CCPCFD";
-            Method = result == 2 ? "PC" : "CC";
+            result = (int)this.Invoke((Func<int>)(() => comboBox1.SelectedIndex));
         }
 
         protected override string[] log_parameters()
         {
             return new[] { "Bin size (ms)\t\t\t\t" + bintime, "Sampling Frequency (Hz)\t\t\t" + freq, "Correlation window (ms)\t\t\t" + window,
-                           "Max range (bin)\t\t\t\t" + max_range, "Correlation result\t\t\t" + result_tag + " " + Method, "n (standard deviations)\t\t\t" + n_dev };
+                           "Max range (bin)\t\t\t\t" + max_range, "Correlation result\t\t\t" + correlation_results[result], "n (standard deviations)\t\t\t" + n_dev };
         }
 
         protected override void compute_set(string address, int N)
         {
-            string crosscorrfolder = results_folder(address, result_tag) + "/" + Method + window + "msec";
+            string crosscorrfolder = correlation_folder(address, result, freq, bintime, window);
             if (!Directory.Exists(crosscorrfolder))
             {
                 this.Invoke((Action)(() => MessageBox.Show("No correlation result in " + crosscorrfolder, "Correlation folder not found", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                 return;
             }
             LibraryRalmetec.add_on_function aux = new LibraryRalmetec.add_on_function();
-            //idy and name from the r files, r<name>_<idy>.txt
-            string[] r = Directory.GetFiles(crosscorrfolder, "r*.txt");
-            int[] idy = aux.electrode_numbers(r);
-            string first = Path.GetFileName(r[0]);
-            string name = first.Substring(1, first.LastIndexOf("_") - 1);
+            string name;
+            int[] idy = aux.correlation_file_electrodes(crosscorrfolder, out name);
             id_el = aux.electrode_numbers(Directory.GetFiles(address));
             int[] nonsilent = idy.Select(id => aux.find(id_el, id)).ToArray();
-            aux.Connectivity_Matrix(idy, crosscorrfolder, name, idy.Length, (float)(window / bintime), N, Method, nonsilent, n_dev, max_range, bintime);
+            aux.Connectivity_Matrix(idy, crosscorrfolder, name, idy.Length, (float)(window / bintime), N, result == 2 ? "PC" : "CC", nonsilent, n_dev, max_range, bintime);
             progress(1, 1);
         }
     }

@@ -29,7 +29,7 @@ namespace ToolConnect
             textBox3 = add_input("Bin (ms)", "1");
             textBox4 = add_input("Correlation window (ms)", "50");
             comboBox2 = add_input("Correlation result", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
-            comboBox2.Items.AddRange(new object[] { "CC time domain", "CC frequency domain", "PC frequency domain" });
+            comboBox2.Items.AddRange(correlation_results);
             comboBox2.SelectedIndex = 0;
             comboBox1 = add_input("Set", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
             comboBox1.DropDown += (sender, e) => fill_sets(comboBox1);
@@ -54,19 +54,15 @@ namespace ToolConnect
             }
             double bintime = double.Parse(textBox3.Text);
             double window = double.Parse(textBox4.Text);
-            //the folders CC_time_domain and CC_PC_frequency_Domain write
-            string crosscorrfolder = results_folder(sets[comboBox1.SelectedIndex], comboBox2.SelectedIndex == 0 ? "CCTD" : "CCPCFD", double.Parse(textBox2.Text), bintime)
-                                     + "/" + (comboBox2.SelectedIndex == 2 ? "PC" : "CC") + window + "msec";
+            string crosscorrfolder = correlation_folder(sets[comboBox1.SelectedIndex], comboBox2.SelectedIndex, double.Parse(textBox2.Text), bintime, window);
             if (!Directory.Exists(crosscorrfolder))
             {
                 MessageBox.Show("No correlation result in " + crosscorrfolder, "Correlation folder not found", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             LibraryRalmetec.add_on_function aux = new LibraryRalmetec.add_on_function();
-            string[] r = Directory.GetFiles(crosscorrfolder, "r*.txt");
-            int[] idy = aux.electrode_numbers(r);
-            string first = Path.GetFileName(r[0]);
-            string name = first.Substring(1, first.LastIndexOf("_") - 1);
+            string name;
+            int[] idy = aux.correlation_file_electrodes(crosscorrfolder, out name);
             int p1 = aux.find(idy, int.Parse(textBox5.Text));
             int p2 = aux.find(idy, int.Parse(textBox6.Text));
             if (p1 == -1 || p2 == -1)

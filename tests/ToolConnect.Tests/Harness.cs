@@ -100,7 +100,7 @@ namespace ToolConnect.Tests
         {
             Call(main, menuHandler, null, EventArgs.Empty);
             Application.DoEvents();
-            return main.MdiChildren.OfType<T>().Single();
+            return (T)main.MdiChildren.Single(f => f.GetType() == typeof(T));
         }
 
         public static void Set(Form window, string textBox, string value) => Get<TextBox>(window, textBox).Text = value;
