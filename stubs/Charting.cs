@@ -10,7 +10,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum SeriesChartType { Point, Line }
 
-    public enum MarkerStyle { None, Square, Circle, Diamond, Triangle, Cross, Star4, Star5, Star6, Star10 }
+    public enum MarkerStyle { Square, Circle, Triangle, Star4 }
 
     public class Grid
     {
@@ -28,7 +28,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class ChartArea
     {
-        public ChartArea() { }
         public ChartArea(string name) { Name = name; }
         public string Name { get; set; }
         public Axis AxisX { get; } = new Axis();
@@ -52,7 +51,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Series
     {
-        public Series() { }
         public Series(string name) { Name = name; }
         public string Name { get; set; }
         public DataPointCollection Points { get; } = new DataPointCollection();
@@ -60,7 +58,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color Color { get; set; } = Color.SteelBlue;
         public MarkerStyle MarkerStyle { get; set; } = MarkerStyle.Circle;
         public int MarkerSize { get; set; } = 5;
-        public int BorderWidth { get; set; } = 1;
         public bool IsVisibleInLegend { get; set; } = true;
     }
 
@@ -74,15 +71,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
     }
 
-    public class ChartAreaCollection : Collection<ChartArea>
-    {
-        public ChartArea Add(string name)
-        {
-            ChartArea a = new ChartArea(name);
-            Add(a);
-            return a;
-        }
-    }
+    public class ChartAreaCollection : Collection<ChartArea> { }
 
     public class Chart : Control
     {
@@ -127,7 +116,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 PointF[] pts = s.Points.Where(p => p.XValue >= x0 && p.XValue <= x1)
                                        .Select(p => new PointF(px(p.XValue), py(p.YValues[0]))).ToArray();
-                using (Pen pen = new Pen(s.Color, s.BorderWidth))
+                using (Pen pen = new Pen(s.Color))
                 using (Brush brush = new SolidBrush(s.Color))
                 {
                     if (s.ChartType == SeriesChartType.Line)
