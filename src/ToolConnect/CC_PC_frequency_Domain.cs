@@ -46,7 +46,7 @@ namespace ToolConnect
                 Complex[][] X = new Complex[nchNS][];
                 for (int a = 0; a < nchNS; a++)
                 {
-                    X[a] = aux.Compute_on_Npoints(x[a].Skip(s * Nfft).ToArray(), Nfft).Select(v => new Complex(v, 0)).ToArray();
+                    X[a] = aux.Compute_on_Npoints(new ArraySegment<double>(x[a], s * Nfft, Math.Min(Nfft, length_bin - s * Nfft)).ToArray(), Nfft).Select(v => new Complex(v, 0)).ToArray();
                     Fourier.Forward(X[a], FourierOptions.Matlab);
                 }
                 for (int f = 0; f < Nfft; f++)
