@@ -30,8 +30,6 @@ namespace ToolConnect
             double[][] train = aux.read_binned_trains(address, N, freq, bintime, lgth_train, out id_el, out nonsilent);
             int[] idy = nonsilent.Select(i => id_el[i]).ToArray();
             int nchNS = idy.Length;
-            float L = (float)(window / bintime);
-            int lags = (int)Math.Truncate(L + 0.5);
             int Nfft = 1;
             while (Nfft < 2 * (2 * lags + 1)) Nfft *= 2;
 
@@ -67,7 +65,8 @@ namespace ToolConnect
             }
 
             string name = Path.GetFileName(address);
-            string res = results_folder(address);
+            string cc_folder = correlation_folder(address, 1, freq, bintime, window);
+            string pc_folder = correlation_folder(address, 2, freq, bintime, window);
             Func<Matrix<Complex>[], int, int, double[]> to_lags = (M, a, b) =>
             {
                 Complex[] c = M.Select(m => m[a, b]).ToArray();
@@ -75,10 +74,10 @@ namespace ToolConnect
                 return Enumerable.Range(-lags, 2 * lags + 1).Select(t => c[(t + Nfft) % Nfft].Real).ToArray();
             };
             double[] zero = Enumerable.Range(0, nchNS).Select(a => to_lags(S, a, a)[lags]).ToArray();
-            aux.write_correlation_files(res + "/CC" + window + "msec", name, idy, (a, b) => to_lags(S, a, b).Select(v => v / Math.Sqrt(zero[a] * zero[b])).ToArray());
-            aux.write_correlation_files(res + "/PC" + window + "msec", name, idy, (a, b) => to_lags(P, a, b));
-            aux.Connectivity_Matrix(idy, res + "/CC" + window + "msec", name, nchNS, L, N, "CC", nonsilent, max_range, bintime);
-            aux.Connectivity_Matrix(idy, res + "/PC" + window + "msec", name, nchNS, L, N, "PC", nonsilent, max_range, bintime);
+            aux.write_correlation_files(cc_folder, name, idy, (a, b) => to_lags(S, a, b).Select(v => v / Math.Sqrt(zero[a] * zero[b])).ToArray());
+            aux.write_correlation_files(pc_folder, name, idy, (a, b) => to_lags(P, a, b));
+            aux.Connectivity_Matrix(idy, cc_folder, name, nchNS, L, N, "CC", nonsilent, max_range, bintime);
+            aux.Connectivity_Matrix(idy, pc_folder, name, nchNS, L, N, "PC", nonsilent, max_range, bintime);
         }
     }
 }

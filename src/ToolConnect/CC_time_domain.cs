@@ -24,10 +24,8 @@ namespace ToolConnect
             int[] nonsilent;
             double[][] train = aux.read_binned_trains(address, N, freq, bintime, lgth_train, out id_el, out nonsilent);
             int[] idy = nonsilent.Select(i => id_el[i]).ToArray();
-            float L = (float)(window / bintime);
-            int lags = (int)Math.Truncate(L + 0.5);
             string name = Path.GetFileName(address);
-            string crosscorrfolder = results_folder(address) + "/CC" + window + "msec";
+            string crosscorrfolder = correlation_folder(address, 0, freq, bintime, window);
             int pairs = 0;
             aux.write_correlation_files(crosscorrfolder, name, idy, (ap, bp) =>
             {

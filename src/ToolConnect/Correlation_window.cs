@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace ToolConnect
@@ -17,6 +18,9 @@ namespace ToolConnect
         protected double lgth_train;
         protected double window;
         protected int max_range;
+        //largest lag in bins, as Compute_Max_correlation_peak takes it, and rounded as it reads it
+        protected float L;
+        protected int lags;
 
         public Correlation_window()
         {
@@ -35,6 +39,8 @@ namespace ToolConnect
             lgth_train = double.Parse(textBox1.Text);
             window = double.Parse(textBox4.Text);
             max_range = int.Parse(textBox5.Text);
+            L = (float)(window / bintime);
+            lags = (int)Math.Truncate(L + 0.5);
         }
 
         protected override string[] log_parameters()
