@@ -742,6 +742,8 @@ namespace ToolConnect
                 rect.Location = pos;
                 rect.Width = currentEndX;
                 rect.Height = currentEndY;
+                // Repaints the picture, whose Paint handler draws the rectangle.
+                picture.Refresh();
 
 
             }
@@ -788,7 +790,6 @@ namespace ToolConnect
                 {
                     e.Graphics.DrawRectangle(dr, rect);
                     e.Graphics.FillRectangle(brush1, rect);
-                    picture.Refresh();
                 }
 
             }

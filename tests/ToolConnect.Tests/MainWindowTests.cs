@@ -94,6 +94,25 @@ namespace ToolConnect.Tests
         }
 
         [Fact]
+        public void Pixel_grid_drag_repaints_once_per_move_and_copies_the_dots_inside_it()
+        {
+            var main = Load(Data(Enumerable.Range(1, 4095).Select(n => n.ToString("0000")).ToArray(), "Exp1"));
+            var picture = Get<PictureBox>(main, "picture");
+            int paints = 0;
+            picture.Paint += (s, e) => paints++;
+            // Columns 2-6 of rows 2-3 at the 3 px pitch: cells x 1..5, y 1..2, files x + 64 y.
+            Call(main, "picture_MouseDown", picture, new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
+            Call(main, "pictureBox1_MouseMove", picture, new MouseEventArgs(MouseButtons.Left, 0, 10, 5, 0));
+            Call(main, "pictureBox1_MouseMove", picture, new MouseEventArgs(MouseButtons.Left, 0, 17, 8, 0));
+            Call(main, "Picture_MouseUp", picture, new MouseEventArgs(MouseButtons.Left, 1, 17, 8, 0));
+            Assert.Equal(2, paints);
+
+            Answering(() => Call(main, "Tool_Click_3", null, EventArgs.Empty), Ok);
+            var cells = new[] { 65, 66, 67, 68, 69, 129, 130, 131, 132, 133 };
+            Assert.Equal(new[] { "Batch1", "Batch2" }.SelectMany(b => cells.Select(n => "Exp1/" + b + "/pt_" + n.ToString("0000") + ".txt")), Copied(main));
+        }
+
+        [Fact]
         public void View_menu_tiles_the_open_windows_right_of_the_left_strip()
         {
             var main = Load(Data(new[] { "1", "2", "3", "4" }, "Exp1"));
