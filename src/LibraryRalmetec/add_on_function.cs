@@ -157,7 +157,7 @@ namespace LibraryRalmetec
                 if (count == 1)
                 {
                     Complex scal = Mat[0, 0];
-                    Matrix<Complex> Mat2 = ((VT.SubMatrix(0, count, 0, prova.ColumnCount)).ConjugateTranspose()) * ((U.SubMatrix(0, prova.ColumnCount, 0, count)).ConjugateTranspose()) * scal;
+                    Matrix<Complex> Mat2 = ((VT.SubMatrix(0, count, 0, prova.ColumnCount)).ConjugateTranspose()) * ((U.SubMatrix(0, prova.RowCount, 0, count)).ConjugateTranspose()) * scal;
                     return Mat2;
                  }
                 else
@@ -211,7 +211,8 @@ namespace LibraryRalmetec
                 FileStream inputf = new FileStream(crosscorrfolder+"/r"+name+"_"+idy[ap]+".txt",FileMode.Open);
                 StreamReader sr = new StreamReader(inputf);
 
-               
+                try
+                {
                 // Only the upper triangle (bp >= ap) is read from channel ap's file, and each
                 // result is mirrored into both [ap,bp] and [bp,ap]. File r<name>_<idy[ap]>.txt
                 // must therefore hold its blocks in order for partners ap..nchNS-1, each block
@@ -348,11 +349,14 @@ namespace LibraryRalmetec
                    
 
                 }
+                }
+                finally
+                {
 
-                // The reader is disposed before the stream is closed. An exception during parsing
-                // leaves the file open, because there is no try/finally.
+                // The reader is disposed before the stream is closed, also when parsing throws.
                 sr.Dispose();
                 inputf.Close();
+                }
 
 
 
@@ -850,11 +854,11 @@ namespace LibraryRalmetec
         public int sum(float[] data,String extreme)
         {
             int num_start = 0;
-            // extreme uses the form "a:b", "a:end" or "a:end-k". "end-k" runs to index Length-k
-            // inclusive, "b" runs to index b inclusive, and bare "end" runs to the last element.
-            // Example: "2:end-1" on 10 values covers indices 2..9.
+            // extreme uses the form "a:b", "a:end" or "a:end-k". "end-k" runs to index
+            // Length-1-k inclusive, "b" runs to index b inclusive, and bare "end" runs to the last
+            // element. Example: "2:end-1" on 10 values covers indices 2..8.
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                            num_start =data.Length- int.Parse(extreme.Substring(extreme.LastIndexOf("-")+1))+ 1;
+                            num_start =data.Length- int.Parse(extreme.Substring(extreme.LastIndexOf("-")+1));
             else if (!(extreme.Contains("end")))
                  num_start =int.Parse(extreme.Substring(extreme.LastIndexOf(":")+1))+1;
             else
@@ -876,7 +880,7 @@ namespace LibraryRalmetec
         {
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = data.Length - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = data.Length - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -902,7 +906,7 @@ namespace LibraryRalmetec
             // range at the upper limit. An explicit numeric end can still go past the shorter
             // vector.
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -925,7 +929,7 @@ namespace LibraryRalmetec
             else minLength_vector = data1.Length;
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -948,7 +952,7 @@ namespace LibraryRalmetec
             else minLength_vector = data1.Length;
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -971,7 +975,7 @@ namespace LibraryRalmetec
             else minLength_vector = data1.Length;
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1004,7 +1008,7 @@ namespace LibraryRalmetec
             }
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1036,7 +1040,7 @@ namespace LibraryRalmetec
             }
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1069,7 +1073,7 @@ namespace LibraryRalmetec
             }
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1101,7 +1105,7 @@ namespace LibraryRalmetec
             }
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1134,7 +1138,7 @@ namespace LibraryRalmetec
 
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1166,7 +1170,7 @@ namespace LibraryRalmetec
             }
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1199,7 +1203,7 @@ namespace LibraryRalmetec
 
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1230,7 +1234,7 @@ namespace LibraryRalmetec
             }
             int num_start = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1)) + 1;
+                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
                 num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
@@ -1460,7 +1464,7 @@ namespace LibraryRalmetec
         //(i campioni finali che non riempiono un bin sono scartati).
         //id_el: numeri degli elettrodi ordinati
         //active: posizioni (0-based) degli elettrodi con frequenza media >= min_rate (spike/s),
-        //calcolata come in JE sul numero di righe del file
+        //calcolata come in JE sul numero di spike (righe del file meno intestazione e riga vuota finale)
         public double[][] read_binned_trains(string address, int N, double freq, double bintime, double min_rate, out int[] id_el, out int[] active)
         {
             string[] T = Directory.GetFiles(address);
@@ -1480,7 +1484,7 @@ namespace LibraryRalmetec
                     int b = (int.Parse(lines[j]) - 1) / BIN;
                     if (b < trains[i].Length) trains[i][b]++;
                 }
-                if (lines.Length / (durata / freq) >= min_rate) act.Add(i);
+                if ((lines.Length - 2) / (durata / freq) >= min_rate) act.Add(i);
             }
             active = act.ToArray();
             return trains;
@@ -1566,9 +1570,9 @@ namespace LibraryRalmetec
             {
                 temp[j] = int.Parse(rdfile2.ReadLine());
             }
-            // The rate is in spikes per second. Example: 101 lines over 100000 samples at fs 10000
-            // gives 10.1.
-            fr[i] = cnt / (num_line_temp / fs);
+            // The rate is in spikes per second, counting the spikes only: the header and the final
+            // empty line are left out. Example: 101 spikes over 100000 samples at fs 10000 give 10.1.
+            fr[i] = (cnt - 2) / (num_line_temp / fs);
             rdfile2.Dispose();
             inputfile2.Close();
 

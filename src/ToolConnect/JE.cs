@@ -348,11 +348,11 @@ namespace ToolConnect
                         // bins are made.
                         tf = var[0];
 
-                        // Despite the name, this is a mean firing rate in spikes/s. The line
-                        // count, header included, is divided by the duration in seconds. For
-                        // example, 502 lines over 600000 samples at 10000 Hz is 502/60 = 8.37
-                        // spikes/s.
-                        isi[i] = (length_train) / (durata / freq);
+                        // Despite the name, this is a mean firing rate in spikes/s. The spike
+                        // count, the line count less the header and the final empty line, is
+                        // divided by the duration in seconds. For example, 502 spikes over 600000
+                        // samples at 10000 Hz is 502/60 = 8.37 spikes/s.
+                        isi[i] = (length_train - 2) / (durata / freq);
                         mem++;
 
                         aux1.Dispose();

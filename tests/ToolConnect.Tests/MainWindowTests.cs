@@ -146,7 +146,6 @@ namespace ToolConnect.Tests
             Select(main, "1", "2", "3", "4");
             var je = Open<JE>(main, "jointEntropyToolStripMenuItem_Click");
             Set(je, "textBox3", "1");
-            Set(je, "textBox1", "5");
             Compute(je);
 
             string set = Sets(main).Single();

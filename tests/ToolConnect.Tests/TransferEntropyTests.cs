@@ -27,7 +27,6 @@ namespace ToolConnect.Tests
             var main = Load(data);
             Select(main, "1", "2", "3", "4");
             var te = Open<Transfer_Entropy>(main, "button2_Click");
-            Set(te, "textBox1", "5");
             Set(te, "textBox4", "3");
             Compute(te);
 
