@@ -161,6 +161,10 @@ namespace ToolConnect
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             END_TIME.Text = System.DateTime.Now.ToString();
+            // as in JE: a failed or cancelled run shows no "Work Finished!" nor Open Results
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Computation Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (e.Error != null || e.Cancelled) return;
             label14.Visible = true;
             button2.Visible = true;
         }

@@ -75,6 +75,8 @@ namespace ToolConnect
         int initialY = 0;
         Pen dr = new Pen(Color.Black, 2);
         SolidBrush brush1 = new SolidBrush(Color.LightPink);
+        // Font of the hover tag, made once rather than on every mouse move.
+        Font hover_font = new Font("Microsoft Sans Serif", 10.1F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
         string main_folder;
         string parent_new;
         Graphics formGraphics;
@@ -363,9 +365,10 @@ namespace ToolConnect
                                 // When the file names in these two slots carry these digits, each
                                 // box is named by column digit then row digit, so column 2 row 1
                                 // gives "21". Otherwise boxes are numbered 1 to 60 in row order,
-                                // skipping corners. files[59] exists here because this branch is
-                                // reached only with 60 files.
-                                if (files[59].Contains("87") || files[49].Contains("75"))
+                                // skipping corners. The test is the one the copy step makes, so
+                                // both read the names the same way. files[59] exists here because
+                                // this branch is reached only with 60 files.
+                                if (files[59].Contains("87") && files[49].Contains("74"))
                                 {
                                     this.button[r].Name = (u + 1).ToString() + (p + 1).ToString();
                                 }
@@ -625,6 +628,12 @@ namespace ToolConnect
                     correct_folder_selected = 2;
                     label7.Visible = true;
                     label8.Visible = true;
+                    // One stamp for the whole copy, so every batch lands under one results root.
+                    string date_number = System.DateTime.Now.ToString();
+                    date_number = date_number.Replace(":", "-");
+                    date_number = date_number.Replace("/", "-");
+                    date_number = date_number.Replace(" ", "_");
+                    date_number = date_number.Substring(0, date_number.Length - 3);//drop last 3 characters which are seconds
                     for (int f = 0; f < number_experiments; f++)
                     {
                         string experiment = experiments[f];
@@ -634,11 +643,6 @@ namespace ToolConnect
                         for (int i1 = 0; i1 < numBatchesTotal; i1++)
                         {
                             string batch = batches[i1];
-                            string date_number = System.DateTime.Now.ToString();
-                            date_number = date_number.Replace(":", "-");
-                            date_number = date_number.Replace("/", "-");
-                            date_number = date_number.Replace(" ", "_");
-                            date_number = date_number.Substring(0, date_number.Length - 3);//drop last 3 characters which are seconds
                             string[] plates = Directory.GetFiles(batch);
                             int k_num_csv = int.Parse(textBox3.Text);
                            
@@ -941,7 +945,7 @@ namespace ToolConnect
                             temp.Location = new Point(cc.X - 40, cc.Y - 40);
                             temp.BackColor = Color.LightBlue;
                             temp.Text = ((Control)c2).Name.ToString();
-                            temp.Font = new Font("Microsoft Sans Serif", 10.1F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                            temp.Font = hover_font;
                             temp.Size = new Size(30, 25);
                             check_array.Controls.Add(temp);
                             temp.Visible = true;
@@ -968,15 +972,15 @@ namespace ToolConnect
             {
                 // Draw a rectangle displaying the current selection
                 using (Pen selectionPen = new Pen(Color.Aquamarine, 2))
+                using (SolidBrush brush = new SolidBrush(Color.Blue))
                 {
-                    SolidBrush brush = new SolidBrush(Color.Blue);
 
                     formGraphics = check_array.CreateGraphics();
 
                     formGraphics.DrawRectangle(selectionPen, rect);
 
                     formGraphics.FillRectangle(brush, rect);
-                    
+                    formGraphics.Dispose();
 
                 }
                

@@ -132,8 +132,6 @@ namespace ToolConnect
         private void button1_Click(object sender, EventArgs e)
         {
 
-            this.SuspendLayout();
-
             // safety check:
 
             //check if files are loaded in the interface
@@ -167,6 +165,7 @@ namespace ToolConnect
                     // a second start.
                     if (!(backgroundWorker1.IsBusy))
                     {
+                        this.SuspendLayout();
                         perc.Visible = true;
                         label10.Visible = true;
                         progressBar1.Visible = true;
@@ -237,7 +236,7 @@ namespace ToolConnect
             {
                 // If the bin size does not parse, it falls back to one sample period in ms. For
                 // example, 1000/10000 Hz = 0.1 ms.
-                bintime = float.Parse(textBox3.Text);
+                bintime = double.Parse(textBox3.Text);
             }
             catch
             {
@@ -308,9 +307,16 @@ namespace ToolConnect
 
                     // The first line of the first file gives the recording length in samples, and
                     // it sizes every row of train.
-                    int durata = int.Parse(aux.ReadLine());
-                    aux.Dispose();
-                    streamaux.Close();
+                    int durata;
+                    try
+                    {
+                        durata = int.Parse(aux.ReadLine());
+                    }
+                    finally
+                    {
+                        aux.Dispose();
+                        streamaux.Close();
+                    }
 
                     SparseMatrix train = new SparseMatrix(N, durata);
 
@@ -333,11 +339,16 @@ namespace ToolConnect
                         FileStream stream111 = new FileStream(leggi[i], FileMode.Open);
                         StreamReader aux11 = new StreamReader(stream111);
                         int[] var = new int[length_train];
-                        for (int j = 0; j < length_train - 1; j++)
-                            var[j] = int.Parse(aux11.ReadLine());
-
-                        stream111.Close();
-                        aux11.Dispose();
+                        try
+                        {
+                            for (int j = 0; j < length_train - 1; j++)
+                                var[j] = int.Parse(aux11.ReadLine());
+                        }
+                        finally
+                        {
+                            stream111.Close();
+                            aux11.Dispose();
+                        }
 
 
 
@@ -489,9 +500,11 @@ namespace ToolConnect
                                         }
 
                                         // Found_j == Nelem-1 means no spike of _ind lay in the
-                                        // window, so the event is left out of both the histogram
-                                        // and stock2. With Nelem 10, delays 0..8 are counted.
-                                        if (Found_j != Nelem - 1)
+                                        // window, and flag2 == length_bin that the train ended
+                                        // before one did, so the event is left out of both the
+                                        // histogram and stock2. With Nelem 10, delays 0..8 are
+                                        // counted.
+                                        if (Found_j != Nelem - 1 && flag2 < length_bin)
                                         {
                                             Actual_delay[Found_j]++;
                                             stock2++;
@@ -642,8 +655,13 @@ namespace ToolConnect
         {
             DateTime date2 = System.DateTime.Now;
             this.updatetextbox(date2.ToString(), END_TIME);
-            upLabel(label14, true);
             upLabel(label6, false);
+            // A run that failed or was cancelled wrote no complete results: the failure is shown,
+            // and neither "Work Finished!" nor Open Results.
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Computation Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (e.Error != null || e.Cancelled) return;
+            upLabel(label14, true);
             upButton(button2, true);
         }
 
@@ -652,7 +670,7 @@ namespace ToolConnect
             base.Dispose();
             if (backgroundWorker1.IsBusy)
                 backgroundWorker1.CancelAsync();
-            Form_main aux = new Form_main();
+            Form_main aux = form;
             if (form.flag == 0 || form.flag == 3)
             {
                 form.fullWindowToolStripMenuItem_CheckedChanged(form, e);

@@ -45,6 +45,17 @@ namespace ToolConnect.Tests
         }
 
         [Fact]
+        public void Mea60_numbered_1_to_60_names_and_copies_its_boxes_in_order_whatever_its_folder_is_called()
+        {
+            string data = Path.Combine(NewFolder(), "rec87");
+            WriteSet(data, "Exp1", "Batch1", 1000, Enumerable.Range(1, 60).ToDictionary(n => n.ToString("00"), n => new[] { 10, 20 }));
+            var main = Load(data);
+            Assert.Equal(Enumerable.Range(1, 60).Select(n => n.ToString()).OrderBy(n => n), Boxes(main).Select(b => b.Name).OrderBy(n => n));
+            Select(main, "1", "60");
+            Assert.Equal(new[] { "Exp1/Batch1/pt_01.txt", "Exp1/Batch1/pt_60.txt" }, Copied(main));
+        }
+
+        [Fact]
         public void Experiment_dialog_narrows_the_experiments_and_Cancel_abandons_the_load()
         {
             string data = Data(new[] { "1", "2", "3", "4" }, "Exp1", "Exp2");
@@ -133,10 +144,11 @@ namespace ToolConnect.Tests
         {
             string data = NewFolder();
             // 10 kHz, 1 ms bins: electrode 2 fires 2 bins after 1, always, so its delay entropy is 0;
-            // 3 fires at varied delays after 1; 4 is silent.
+            // 3 fires at varied delays after 1; 4 is silent. The last spike of 1, in the last bin,
+            // has no later spike of 2 or 3 and counts toward no delay.
             var trains = new System.Collections.Generic.Dictionary<string, int[]>
             {
-                ["1"] = Every(100, 100, 9600),
+                ["1"] = Every(100, 100, 9600).Concat(new[] { 9995 }).ToArray(),
                 ["2"] = Every(120, 100, 9620),
                 ["3"] = Every(100, 100, 9600).Select((s, k) => s + 10 * (k % 4)).ToArray(),
                 ["4"] = new int[0],
@@ -155,6 +167,29 @@ namespace ToolConnect.Tests
             Assert.Equal(double.PositiveInfinity, m[3][0]);
             Assert.Equal(0, m[2][2]);
             Assert.True(File.Exists(Path.Combine(Directory.GetParent(main.experiments2[0]).FullName, "Log_JE.txt")));
+
+            // A new window bins by 0.7 ms and names its folder so.
+            je.Close();
+            je = Open<JE>(main, "jointEntropyToolStripMenuItem_Click");
+            Set(je, "textBox3", "0.7");
+            Compute(je);
+            Assert.True(File.Exists(Path.Combine(set, "JE10000Hz-0.7msec", "JE.txt")));
+        }
+
+        [Fact]
+        public void A_spike_file_that_does_not_parse_ends_the_run_with_a_message_not_Work_Finished()
+        {
+            string data = NewFolder();
+            WriteSet(data, "Exp1", "Batch1", 10000, new[] { "1", "2", "3", "4" }.ToDictionary(n => n, n => new[] { 10, 20 }));
+            File.WriteAllText(Path.Combine(data, "Exp1", "GroupA", "Batch1", "pt_2.txt"), "10000\n2O\n\n");
+            var main = Load(data);
+            Select(main, "1", "2", "3", "4");
+            var je = Open<JE>(main, "jointEntropyToolStripMenuItem_Click");
+            Assert.Contains("Computation Error", Compute(je));
+            Assert.False(Get<Label>(je, "label14").Visible || Get<Button>(je, "button2").Visible);
+            var te = Open<Transfer_Entropy>(main, "button2_Click");
+            Assert.Contains("Computation Error", Compute(te));
+            Assert.False(Get<Button>(te, "button2").Visible);
         }
     }
 }
