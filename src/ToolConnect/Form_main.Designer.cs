@@ -109,7 +109,7 @@ namespace ToolConnect
             this.searchFolderToolStripMenuItem.Name = "searchFolderToolStripMenuItem";
             this.searchFolderToolStripMenuItem.Size = new System.Drawing.Size(174, 26);
             this.searchFolderToolStripMenuItem.Text = "Search Folder";
-            this.searchFolderToolStripMenuItem.Click += new System.EventHandler(this.openFilesToolStripMenuItem_Click_1);
+            this.searchFolderToolStripMenuItem.Click += new System.EventHandler(this.searchFolderToolStripMenuItem_Click);
             // 
             // viewToolStripMenuItem
             // 
@@ -168,21 +168,21 @@ namespace ToolConnect
             this.cCPCFrequencyDomainToolStripMenuItem.Name = "cCPCFrequencyDomainToolStripMenuItem";
             this.cCPCFrequencyDomainToolStripMenuItem.Size = new System.Drawing.Size(253, 26);
             this.cCPCFrequencyDomainToolStripMenuItem.Text = "CC/PC Frequency Domain";
-            this.cCPCFrequencyDomainToolStripMenuItem.Click += new System.EventHandler(this.button1_Click);
+            this.cCPCFrequencyDomainToolStripMenuItem.Click += new System.EventHandler(this.cCPCFrequencyDomainToolStripMenuItem_Click);
             // 
             // cCTimeDomainToolStripMenuItem
             // 
             this.cCTimeDomainToolStripMenuItem.Name = "cCTimeDomainToolStripMenuItem";
             this.cCTimeDomainToolStripMenuItem.Size = new System.Drawing.Size(253, 26);
             this.cCTimeDomainToolStripMenuItem.Text = "CC Time Domain";
-            this.cCTimeDomainToolStripMenuItem.Click += new System.EventHandler(this.buttonTime_Click);
+            this.cCTimeDomainToolStripMenuItem.Click += new System.EventHandler(this.cCTimeDomainToolStripMenuItem_Click);
             // 
             // mutualInformationTransferEntropyToolStripMenuItem
             // 
             this.mutualInformationTransferEntropyToolStripMenuItem.Name = "mutualInformationTransferEntropyToolStripMenuItem";
             this.mutualInformationTransferEntropyToolStripMenuItem.Size = new System.Drawing.Size(128, 24);
             this.mutualInformationTransferEntropyToolStripMenuItem.Text = "Transfer Entropy";
-            this.mutualInformationTransferEntropyToolStripMenuItem.Click += new System.EventHandler(this.button2_Click);
+            this.mutualInformationTransferEntropyToolStripMenuItem.Click += new System.EventHandler(this.mutualInformationTransferEntropyToolStripMenuItem_Click);
             // 
             // jointEntropyToolStripMenuItem
             // 
@@ -430,7 +430,7 @@ namespace ToolConnect
             this.Name = "Form_main";
             this.Text = "ToolConnect";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form3_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form_main_FormClosed);
             this.Load += new System.EventHandler(this.Form_main_Load);
             this.Resize += new System.EventHandler(this.Form_main_Resize);
             this.menuStrip1.ResumeLayout(false);

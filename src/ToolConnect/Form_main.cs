@@ -89,7 +89,7 @@ namespace ToolConnect
         /// <summary>
         /// Copied result files are removed before the application exits.
         /// </summary>
-        private void Form3_FormClosed(object sender, FormClosedEventArgs e)
+        private void Form_main_FormClosed(object sender, FormClosedEventArgs e)
         {
             delete_all();
             Application.Exit();
@@ -262,7 +262,7 @@ namespace ToolConnect
                     picture.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.picture_MouseDown);
                     picture.MouseUp -= new System.Windows.Forms.MouseEventHandler(this.Picture_MouseUp);
                     picture.MouseEnter -= new System.EventHandler(this.pictureBox1_MouseEnter);
-                    picture.MouseLeave -= new System.EventHandler(this.panel1_MouseLeave);
+                    picture.MouseLeave -= new System.EventHandler(this.picture_MouseLeave);
                     picture.Paint -= new PaintEventHandler(this.picture_Paint);
 
                     
@@ -274,10 +274,10 @@ namespace ToolConnect
                     check_array.Location = new Point(0, (int)Math.Round(j / 2.0));
                     check_array.Size = new Size((int)Math.Round(k / 5.0,MidpointRounding.AwayFromZero), (int) Math.Round(j / 2.0,MidpointRounding.AwayFromZero));
                     check_array.BackColor = System.Drawing.Color.Silver;
-                    check_array.MouseDown += new MouseEventHandler(this.Form1_MouseDown);
-                    check_array.MouseMove += new MouseEventHandler(this.Form1_MouseMove);
-                    check_array.MouseUp += new MouseEventHandler(this.Form1_MouseUp);
-                    check_array.Paint += new PaintEventHandler(this.Form1_Paint);
+                    check_array.MouseDown += new MouseEventHandler(this.check_array_MouseDown);
+                    check_array.MouseMove += new MouseEventHandler(this.check_array_MouseMove);
+                    check_array.MouseUp += new MouseEventHandler(this.check_array_MouseUp);
+                    check_array.Paint += new PaintEventHandler(this.check_array_Paint);
                     
                     // The array has one slot per grid cell, but only the first k_channels slots
                     // receive a box; the rest stay null.
@@ -547,13 +547,13 @@ namespace ToolConnect
 
                     // Checkbox drag handlers come off the panel so drags do not draw the checkbox
                     // selection rectangle over the pixel grid.
-                    check_array.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.Form1_MouseDown);
+                    check_array.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.check_array_MouseDown);
 
-                    check_array.MouseMove -= new System.Windows.Forms.MouseEventHandler(this.Form1_MouseMove);
+                    check_array.MouseMove -= new System.Windows.Forms.MouseEventHandler(this.check_array_MouseMove);
 
-                    check_array.MouseUp -= new System.Windows.Forms.MouseEventHandler(this.Form1_MouseUp);
+                    check_array.MouseUp -= new System.Windows.Forms.MouseEventHandler(this.check_array_MouseUp);
 
-                    check_array.Paint -= new PaintEventHandler(this.Form1_Paint);
+                    check_array.Paint -= new PaintEventHandler(this.check_array_Paint);
 
                     check_array.Visible = true;
 
@@ -597,7 +597,7 @@ namespace ToolConnect
 
                     picture.MouseEnter += new System.EventHandler(this.pictureBox1_MouseEnter);
 
-                    picture.MouseLeave += new System.EventHandler(this.panel1_MouseLeave);
+                    picture.MouseLeave += new System.EventHandler(this.picture_MouseLeave);
 
                     picture.Paint += new PaintEventHandler(this.picture_Paint);
 
@@ -708,7 +708,7 @@ namespace ToolConnect
 
        
 
-        private void openFilesToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void searchFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
 
@@ -761,7 +761,7 @@ namespace ToolConnect
 
         }
 
-        private void panel1_MouseLeave(object sender, EventArgs e)
+        private void picture_MouseLeave(object sender, EventArgs e)
         {
             Lab.Visible = false;
         }
@@ -850,7 +850,7 @@ namespace ToolConnect
         }
 
 
-        private void Form1_MouseDown(object sender, MouseEventArgs e)
+        private void check_array_MouseDown(object sender, MouseEventArgs e)
         {
 
             // Tag marks boxes already toggled during the current drag. Clearing it here lets each
@@ -871,7 +871,7 @@ namespace ToolConnect
             initialY = e.Y;
         }
 
-        private void Form1_MouseMove(object sender, MouseEventArgs e)
+        private void check_array_MouseMove(object sender, MouseEventArgs e)
         {
             if (isDown)
             {
@@ -966,7 +966,7 @@ namespace ToolConnect
         /// Paint handler of check_array. The Refresh in MouseMove repaints it, so the rectangle
         /// follows the drag.
         /// </summary>
-        private void Form1_Paint(object sender, PaintEventArgs e)
+        private void check_array_Paint(object sender, PaintEventArgs e)
         {
             if (isDown)
             {
@@ -987,7 +987,7 @@ namespace ToolConnect
             }
         }
 
-        private void Form1_MouseUp(object sender, MouseEventArgs e)
+        private void check_array_MouseUp(object sender, MouseEventArgs e)
         {
             // Refreshing after isDown is cleared repaints without the rectangle.
             isDown = false;
@@ -1664,7 +1664,7 @@ namespace ToolConnect
 
         }
 
-        private void button1_Click(object sender, EventArgs e)//Cross Correlation FD
+        private void cCPCFrequencyDomainToolStripMenuItem_Click(object sender, EventArgs e)//Cross Correlation FD
         {
             ToolConnect.CC_PC_frequency_Domain C2 = new CC_PC_frequency_Domain();
 
@@ -1684,7 +1684,7 @@ namespace ToolConnect
 
         }
 
-        private void buttonTime_Click(object sender, EventArgs e)
+        private void cCTimeDomainToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ToolConnect.CC_time_domain C2 = new CC_time_domain();
 
@@ -1702,7 +1702,7 @@ namespace ToolConnect
             C2.Show();
 
         }
-        private void button2_Click(object sender, EventArgs e)
+        private void mutualInformationTransferEntropyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             
             ToolConnect.Transfer_Entropy C2 = new Transfer_Entropy();

@@ -30,7 +30,7 @@ namespace ToolConnect.Tests
 
         internal static string RunCCTimeDomain(Form_main main)
         {
-            var cc = Open<CC_time_domain>(main, "buttonTime_Click");
+            var cc = Open<CC_time_domain>(main, "cCTimeDomainToolStripMenuItem_Click");
             Set(cc, "textBox1", "5");
             Set(cc, "textBox4", "10");
             Set(cc, "textBox5", "5");

@@ -29,7 +29,7 @@ namespace ToolConnect.Tests
             });
             var main = Load(data);
             Select(main, "1", "2", "3", "4");
-            var fd = Open<CC_PC_frequency_Domain>(main, "button1_Click");
+            var fd = Open<CC_PC_frequency_Domain>(main, "cCPCFrequencyDomainToolStripMenuItem_Click");
             Set(fd, "textBox4", "8");
             Set(fd, "textBox5", "6");
             Compute(fd);

@@ -128,7 +128,7 @@ namespace ToolConnect.Tests
         {
             var main = Load(Data(new[] { "1", "2", "3", "4" }, "Exp1"));
             Open<JE>(main, "jointEntropyToolStripMenuItem_Click");
-            Open<CC_time_domain>(main, "buttonTime_Click");
+            Open<CC_time_domain>(main, "cCTimeDomainToolStripMenuItem_Click");
             Get<ToolStripMenuItem>(main, "tileVerticallyToolStripMenuItem").PerformClick();
             var w = main.MdiChildren.OrderBy(f => f.Left).ToArray();
             Assert.Equal(w[0].Top, w[1].Top);
@@ -187,7 +187,7 @@ namespace ToolConnect.Tests
             var je = Open<JE>(main, "jointEntropyToolStripMenuItem_Click");
             Assert.Contains("Computation Error", Compute(je));
             Assert.False(Get<Label>(je, "label14").Visible || Get<Button>(je, "button2").Visible);
-            var te = Open<Transfer_Entropy>(main, "button2_Click");
+            var te = Open<Transfer_Entropy>(main, "mutualInformationTransferEntropyToolStripMenuItem_Click");
             Assert.Contains("Computation Error", Compute(te));
             Assert.False(Get<Button>(te, "button2").Visible);
         }

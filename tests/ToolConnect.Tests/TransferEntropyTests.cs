@@ -26,7 +26,7 @@ namespace ToolConnect.Tests
             });
             var main = Load(data);
             Select(main, "1", "2", "3", "4");
-            var te = Open<Transfer_Entropy>(main, "button2_Click");
+            var te = Open<Transfer_Entropy>(main, "mutualInformationTransferEntropyToolStripMenuItem_Click");
             Set(te, "textBox4", "3");
             Compute(te);
 
