@@ -124,7 +124,7 @@ namespace LibraryRalmetec
             Matrix<Complex> VT = inter.VT;
             // Singular values below the round-off level of the largest one (machine epsilon of a
             // double times the size) do not count toward the rank.
-            double eps = prova.ColumnCount * Sig[0].Magnitude * 2.220446049250313e-16;
+            double eps = prova.ColumnCount * Sig[0].Magnitude * Precision.PositiveMachineEpsilon;
             int count = 0;
             for (int i = 0; i < (prova.RowCount); i++)
             {
@@ -196,7 +196,6 @@ namespace LibraryRalmetec
             double[] corr = new double[(int)(2*L+1)];
             double max = 0;
             int lag_max = 0;
-            add_on_function fun = new add_on_function();
 
             // =====================
            // Riproduzione della parte di codice di connectivity matrix  inclusa in compute max-corr
@@ -1351,10 +1350,10 @@ namespace LibraryRalmetec
             }
             if (cc_selected == true)
             {
-                Vector<double> k1 = (Vector<double>)CM.RowAbsoluteSums();
-                Vector<double> k2 = (Vector<double>)CM.Power(3).Diagonal();
+                Vector<double> k1 = CM.RowAbsoluteSums();
+                Vector<double> k2 = CM.Power(3).Diagonal();
                 // cyc3 counts the two-step cycles of the binary G1, the links that go both ways.
-                Vector<double> cyc3 = (Vector<double>)G1.Power(2).Diagonal();
+                Vector<double> cyc3 = G1.Power(2).Diagonal();
                 double[] k3 = new double[numchannels];
                 k2 = k2.Divide(2);
                 for (int i = 0; i < numchannels; i++)
@@ -1370,8 +1369,8 @@ namespace LibraryRalmetec
             }
             if (degree_selected == true || num_link_selected==true|| num_neur_elected==true)
             {
-                Vector<double> d_in = (Vector<double>)G1.ColumnAbsoluteSums();
-                Vector<double> d_out = (Vector<double>)G1.RowAbsoluteSums();
+                Vector<double> d_in = G1.ColumnAbsoluteSums();
+                Vector<double> d_out = G1.RowAbsoluteSums();
                 if (num_link_selected == true)
                 {
                     // Each link adds 1 to one node's out-degree, so their total is the number of
@@ -1549,7 +1548,6 @@ namespace LibraryRalmetec
         int num_range_start = (int)(Math.Round(start_time * fs));
         inputfile_temp.Close();
         SparseMatrix M = new SparseMatrix(num_ele, num_line_temp);
-        String INDX="";
         for (int i = 0; i < num_ele; i++)
         {
 
@@ -1581,7 +1579,6 @@ namespace LibraryRalmetec
             if(fr[i]>=mfr)
             {
                 count++; 
-                INDX = INDX + i.ToString() + "\n";
                 // Spikes are in ascending order: those up to the start are skipped, and plotting
                 // stops at the first spike at or after the end. temp[1..cnt-2] hold the spikes.
                 for (int j2 = 1; j2 < cnt - 1 && temp[j2] < num_range; j2++)
@@ -1589,7 +1586,7 @@ namespace LibraryRalmetec
                     // Rows are numbered from 1 in file order, so the y position of a channel
                     // matches its index in the sorted file list plus 1.
                     if (num_range_start < temp[j2])
-                        ch.Series[0].Points.AddXY((double)(temp[j2] / fs), i + 1);
+                        ch.Series[0].Points.AddXY(temp[j2] / fs, i + 1);
                 }
             }
 
@@ -1626,7 +1623,7 @@ namespace LibraryRalmetec
         ch.ChartAreas[0].AxisY.Crossing = 0;
         ch.ChartAreas[0].AxisY.MajorGrid.Enabled = false;
         ch.ChartAreas[0].AxisX.Minimum = 0;
-        ch.ChartAreas[0].AxisX.Maximum = (double)(num_range / fs);
+        ch.ChartAreas[0].AxisX.Maximum = num_range / fs;
         ch.ChartAreas[0].AxisY.Maximum = num_ele;
             return result;
         

@@ -15,7 +15,7 @@ namespace ToolConnect
 {
     public partial class Form_main : Form
     {
-        TextBox temp = new TextBox();
+        TextBox temp;
 
         /// <summary>
         /// 64 electrodes per side at a 3 px pitch give 192 px. This bitmap stays as the empty-grid
@@ -123,7 +123,7 @@ namespace ToolConnect
                     // only the first subfolder at each level is used to size the grid. A missing
                     // level makes the [0] index throw, which lands in the catch and stops the
                     // load.
-                    dirs = Directory.GetDirectories(title1)[0].ToString();//get the path of Group A
+                    dirs = Directory.GetDirectories(title1)[0];//get the path of Group A
                     dirs2 = Directory.GetDirectories(dirs)[0];//get the path of Batch A
                     dirs3 = Directory.GetDirectories(dirs2)[0];//get the path of Plate A
                     files = Directory.GetFiles(dirs3);//files are all the files contains in each batches
@@ -168,8 +168,8 @@ namespace ToolConnect
                     b.form = this;
                     b.Activate();
                     b.ShowDialog();
-                    string dirs4 = Directory.GetDirectories(experiments[0])[0].ToString();
-                    string dirs5 = Directory.GetDirectories(dirs4)[0].ToString();
+                    string dirs4 = Directory.GetDirectories(experiments[0])[0];
+                    string dirs5 = Directory.GetDirectories(dirs4)[0];
                     textBox1.Text = dirs5;
                     // Read after ShowDialog returns; 1 abandons this folder.
                     if (not_confirm_experiment_selection == 1)
@@ -644,15 +644,13 @@ namespace ToolConnect
                         {
                             string batch = batches[i1];
                             string[] plates = Directory.GetFiles(batch);
-                            int k_num_csv = int.Parse(textBox3.Text);
-                           
                             string b = batch.Substring(batch.LastIndexOf(Path.DirectorySeparatorChar));
                             parent_new = (main_folder + "_Results" + date_number);
                             string dire = (parent_new) +
                                          experiment.Substring(experiment.LastIndexOf(Path.DirectorySeparatorChar)) +
                                          group.Substring(group.LastIndexOf(Path.DirectorySeparatorChar)) +
                                          b;
-                            DirectoryInfo d = Directory.CreateDirectory(dire);
+                            Directory.CreateDirectory(dire);
                             textBox2.Text = dire;
 
 
@@ -662,8 +660,6 @@ namespace ToolConnect
                                 string file_to_copy = dire + plates[f1].Substring(plates[f1].LastIndexOf(Path.DirectorySeparatorChar));
                                 File.Copy(plates[f1], file_to_copy, true);
                             }
-
-                            LibraryRalmetec.add_on_function ff = new LibraryRalmetec.add_on_function();
 
                             string vv = Directory.GetParent(dire).ToString();
 
@@ -875,16 +871,12 @@ namespace ToolConnect
         {
             if (isDown)
             {
-                int currentEndX = e.X - initialX;
-                int currentEndY = e.Y - initialY;
-
                 // Min and Abs normalise the rectangle so dragging in any direction works.
                 rect = new Rectangle(Math.Min(e.X, initialX),
                                     Math.Min(e.Y, initialY),
                                     Math.Abs(e.X - initialX),
                                     Math.Abs(e.Y - initialY));
                 this.Refresh();
-                Point ptScreen = this.PointToClient(Cursor.Position);
 
                 if (e.Button == MouseButtons.Left)
                 {
@@ -894,9 +886,9 @@ namespace ToolConnect
                         {
                             Control c = check_array.Controls[j];
 
-                            if (((Control)c) != null && ((Control)c).GetType() == typeof(CheckBox))
+                            if (c != null && c.GetType() == typeof(CheckBox))
                             {
-                                CheckBox tmpCheckbox = (Control)c as CheckBox;
+                                CheckBox tmpCheckbox = c as CheckBox;
 
                                 Rectangle r = new Rectangle(tmpCheckbox.Location.X, tmpCheckbox.Location.Y,
                                                             tmpCheckbox.Size.Width,
@@ -940,11 +932,11 @@ namespace ToolConnect
                     {
                         c2 = check_array.GetChildAtPoint(new Point(cc.X + ix[y], cc.Y + iy[s]));
 
-                        if (((Control)c2) != null && ((Control)c2).GetType() == typeof(CheckBox))
+                        if (c2 != null && c2.GetType() == typeof(CheckBox))
                         {
                             temp.Location = new Point(cc.X - 40, cc.Y - 40);
                             temp.BackColor = Color.LightBlue;
-                            temp.Text = ((Control)c2).Name.ToString();
+                            temp.Text = c2.Name;
                             temp.Font = hover_font;
                             temp.Size = new Size(30, 25);
                             check_array.Controls.Add(temp);
@@ -1114,7 +1106,7 @@ namespace ToolConnect
                     {
                         // Skips the same four corners as the 60-box grid, so exactly 60 labels are
                         // written.
-                        if ((j == 0 && (k == 0 || k == 7)) || (!(j != 7 || (k != 0 && k != 7)))) { }
+                        if ((j == 0 && (k == 0 || k == 7)) || (j == 7 && (k == 0 || k == 7))) { }
                         else
                         {
                             // Labels are column digit then row digit, matching the names given to
@@ -1320,7 +1312,7 @@ namespace ToolConnect
                     int numBatchesTotal = batches.Length;
                     for (int i1 = 0; i1 < numBatchesTotal; i1++)
                     {
-                        string batch = batches[i1].ToString();
+                        string batch = batches[i1];
                         string[] plates = Directory.GetFiles(batch);
                         for (int f2 = 0; f2 < plates.Length; f2++) File.Delete(plates[f2]);
 
@@ -1346,8 +1338,6 @@ namespace ToolConnect
                 int temp1 = (int)Math.Round((initial_width * 4 / 5.0)) - 25;
                 int temp2 = initial_height - 45 - 27;
                 int yy = 0;
-
-                this.tileVerticallyToolStripMenuItem.CheckOnClick = false;
 
                 int count = 0;
                 int xx = (int) Math.Round((initial_width/5.0));

@@ -169,7 +169,6 @@ namespace ToolConnect
                         perc.Visible = true;
                         label10.Visible = true;
                         progressBar1.Visible = true;
-                        label10.Visible = true;
                         label2.Enabled = false;
                         label3.Enabled = false;
                         label6.Visible = true;
@@ -192,8 +191,6 @@ namespace ToolConnect
                         textBox4.Enabled = false;
                         label11.Enabled = false;
                         label12.Enabled = false;
-                        END_TIME.Enabled = false;
-                        START_TIME.Enabled = false;
 
                         DateTime date1 = System.DateTime.Now;
                         START_TIME.Text = date1.ToString();
@@ -273,7 +270,7 @@ namespace ToolConnect
                 for (num_set = 0; num_set < count; num_set++)
                 {
 
-                    address = experimental_sets_of_each_experiment[num_set].ToString();
+                    address = experimental_sets_of_each_experiment[num_set];
 
                     //Questa string sono i file
                     string[] T = Directory.GetFiles(address);
@@ -322,7 +319,6 @@ namespace ToolConnect
 
 
                     //riempio train
-                    int mem = 0;
                     // N rows are read from the sorted files, so each set folder must hold at least
                     // N files.
                     for (int i = 0; i < N; i++)
@@ -353,7 +349,7 @@ namespace ToolConnect
 
 
                         for (int j = 1; j < length_train - 1; j++)
-                            train[mem, var[j] - 1] = 1;
+                            train[i, var[j] - 1] = 1;
 
                         // tf ends up as the first line of the last file read, and it sets how many
                         // bins are made.
@@ -364,10 +360,6 @@ namespace ToolConnect
                         // divided by the duration in seconds. For example, 502 spikes over 600000
                         // samples at 10000 Hz is 502/60 = 8.37 spikes/s.
                         isi[i] = (length_train - 2) / (durata / freq);
-                        mem++;
-
-                        aux1.Dispose();
-                        stream11.Close();
                     }//riempio train
 
 
@@ -402,7 +394,7 @@ namespace ToolConnect
                     int BIN = (int)Math.Truncate((bintime * freq) / 1000);
                     // Trailing samples that do not fill a whole bin are dropped. For example, tf
                     // 600000 with BIN 3 gives 200000 bins.
-                    int length_bin = (int)Math.Truncate(((double)tf / (double)BIN));
+                    int length_bin = (int)Math.Truncate((double)tf / BIN);
 
                     SparseMatrix treno_bin = new SparseMatrix(N, length_bin);
                     for (int i = 0; i < N; i++)
@@ -447,7 +439,7 @@ namespace ToolConnect
                     int Nelem = int.Parse(textBox4.Text);
                     int[] Actual_delay = new int[Nelem];
 
-                    int[] dim = new int[2];
+                    int[] dim;
                     int [] dimtot = new int[2] { N, N };
                  
                     int _ind;
@@ -518,7 +510,7 @@ namespace ToolConnect
                                     // p*log2(p) with p = count/stock2. For example, counts {2, 2}
                                     // give p = 0.5 each and S = 1 bit. Empty delays are skipped,
                                     // so when stock2 is 0 S stays 0.
-                                    if (Actual_delay[i] != 0) S = S- ((double)Actual_delay[i] / (double)stock2 * Math.Log((double)Actual_delay[i] / (double)stock2, 2.0));
+                                    if (Actual_delay[i] != 0) S = S- ((double)Actual_delay[i] / stock2 * Math.Log((double)Actual_delay[i] / stock2, 2.0));
                                 }
 
                                 I[aux_index] = S;
@@ -535,7 +527,7 @@ namespace ToolConnect
                         //update progress bar
                         try
                         {
-                            double PerN = (double)(aux_index + 1) / (double)(N * N) * 100d;
+                            double PerN = (double)(aux_index + 1) / (N * N) * 100d;
                             int pp = (int)Math.Floor(PerN);
                             updateProgressbar(pp, progressBar1);
                             updatetextbox(pp.ToString() + '%', perc);
@@ -579,7 +571,7 @@ namespace ToolConnect
 
                     try
                     {
-                        double PerN = (double)(stock) / (double)(total_number_of_experimental_set) * 100d;
+                        double PerN = (double)stock / total_number_of_experimental_set * 100d;
                         int pp = (int)Math.Floor(PerN);
                         updateProgressbar(pp, progressBar2);
                         // The text shows the unrounded percentage while the bar gets the floor.
@@ -670,7 +662,6 @@ namespace ToolConnect
             base.Dispose();
             if (backgroundWorker1.IsBusy)
                 backgroundWorker1.CancelAsync();
-            Form_main aux = form;
             if (form.flag == 0 || form.flag == 3)
             {
                 form.fullWindowToolStripMenuItem_CheckedChanged(form, e);
@@ -683,7 +674,7 @@ namespace ToolConnect
             {
                 form.tileHorizzontallyToolStripMenuItem_Click(form, e);
             }
-            aux.Activate();
+            form.Activate();
         }
 
         private void JE_Resize(object sender, EventArgs e)
@@ -695,20 +686,6 @@ namespace ToolConnect
         private void button2_Click(object sender, EventArgs e)
         {
             //Open results folder
-            string mainpa = Directory.GetParent(address).ToString();
-            string namepa = Path.GetFileName(address);
-            float freq = float.Parse(textBox2.Text);
-            float lun_bin;
-            try
-            {
-                lun_bin = float.Parse(textBox3.Text);
-            }
-            catch
-            {
-                lun_bin = 1000 / freq;
-            }
-            lun_bin = (float)Math.Round(lun_bin, 3);
-
             // Opens the folder that holds Log_JE.txt.
             string pre = Directory.GetParent(form.experiments2[0]).ToString();
             Process.Start(pre);
