@@ -377,9 +377,9 @@ namespace LibraryRalmetec
         {
             
 
-            //delay_matrix definition
-            FileStream inputfile_dealy_matrix_count = new FileStream(Directory.GetParent(crosscorrfolder) + "\\" +Method +"_CM_Directed.txt", FileMode.Create);
-            StreamWriter wrfile_delay_matrix_count = new StreamWriter(inputfile_dealy_matrix_count);
+            //directed matrix definition
+            FileStream inputfile_directed = new FileStream(Directory.GetParent(crosscorrfolder) + "\\" +Method +"_CM_Directed.txt", FileMode.Create);
+            StreamWriter wrfile_directed = new StreamWriter(inputfile_directed);
 
 
             //compute max values matrix
@@ -415,14 +415,14 @@ namespace LibraryRalmetec
                         if (contains(nonsilent, bp))
                         {
                             //scrivi valori su file aggiungi \t tra i vari valori
-                            wrfile_delay_matrix_count.Write((vett[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
+                            wrfile_directed.Write((vett[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
 
                             wrfile.Write((symm[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                             wrfile_delay_matrix.Write((inter[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                         }
                         else
                         {
-                            wrfile_delay_matrix_count.Write((0 + "\t"));
+                            wrfile_directed.Write((0 + "\t"));
                             wrfile.Write((0 + "\t"));
                             wrfile_delay_matrix.Write((-1 + "\t"));
                         }
@@ -433,19 +433,19 @@ namespace LibraryRalmetec
                     for (int bp = 0; bp < numchannels; bp++)
                     {
                         //scrivi valori su file aggiungi \t tra i vari valori
-                        wrfile_delay_matrix_count.Write((0 + "\t"));
+                        wrfile_directed.Write((0 + "\t"));
                         wrfile.Write((0 + "\t"));
                         wrfile_delay_matrix.Write((-1 + "\t"));
                     }
                 }
                     //vai capo su file
-                    wrfile_delay_matrix_count.WriteLine();
+                    wrfile_directed.WriteLine();
                     wrfile.WriteLine();
                     wrfile_delay_matrix.WriteLine();
                 }
                 //Chiudo file
-                wrfile_delay_matrix_count.Dispose(); 
-                inputfile_dealy_matrix_count.Close();
+                wrfile_directed.Dispose(); 
+                inputfile_directed.Close();
                 wrfile.Dispose();
                 inputfile_Conn_Mat.Close();
                 wrfile_delay_matrix.Dispose();
@@ -498,9 +498,9 @@ namespace LibraryRalmetec
            
 
 
-            //delay_matrix definition
-            FileStream inputfile_dealy_matrix_count = new FileStream(Directory.GetParent(crosscorrfolder) + "\\" +Method + "_CM_Directed.txt", FileMode.Create);
-            StreamWriter wrfile_delay_matrix_count = new StreamWriter(inputfile_dealy_matrix_count);
+            //directed matrix definition
+            FileStream inputfile_directed = new FileStream(Directory.GetParent(crosscorrfolder) + "\\" +Method + "_CM_Directed.txt", FileMode.Create);
+            StreamWriter wrfile_directed = new StreamWriter(inputfile_directed);
 
             //compute max values matrix
                         
@@ -516,7 +516,7 @@ namespace LibraryRalmetec
           // mean. Example: values 0.2, 0.4, 0.6 with n_dev 1 give a threshold of 0.4 + 0.2 = 0.6.
           // If no entry is nonzero, Mean and StandardDeviation get an empty array.
           double[] vettm = nonzeros(vett);
-          double avg = Statistics.Mean(vettm) + n_dev * Statistics.StandardDeviation(vettm);
+          double threshold = Statistics.Mean(vettm) + n_dev * Statistics.StandardDeviation(vettm);
 
 
 
@@ -525,7 +525,7 @@ namespace LibraryRalmetec
                 vett_c[ap] = vett[ap];
                 // Values equal to the threshold are kept, and only strictly smaller ones are
                 // zeroed.
-                if (vett_c[ap] < avg) vett_c[ap] = 0;
+                if (vett_c[ap] < threshold) vett_c[ap] = 0;
             }
          
 
@@ -554,14 +554,14 @@ namespace LibraryRalmetec
                         if (contains(nonsilent, bp))
                         {
                             //scrivi valori su file modificato
-                            wrfile_delay_matrix_count.Write((vett[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
+                            wrfile_directed.Write((vett[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                             wrfile_count.Write((vett_c[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                             wrfile.Write((symm[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                             wrfile_delay_matrix.Write((inter[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                         }
                         else
                         {
-                            wrfile_delay_matrix_count.Write((0 + "\t"));
+                            wrfile_directed.Write((0 + "\t"));
                             wrfile_count.Write((0 + "\t"));
                             wrfile.Write((0 + "\t"));
                             wrfile_delay_matrix.Write((-1 + "\t"));
@@ -573,14 +573,14 @@ namespace LibraryRalmetec
                     for (int bp = 0; bp < numchannels; bp++)
                     {
                         //scrivi valori su file aggiungi \t tra i vari valori
-                        wrfile_delay_matrix_count.Write((0 + "\t"));
+                        wrfile_directed.Write((0 + "\t"));
                         wrfile_count.Write((0 + "\t"));
                         wrfile.Write((0 + "\t"));
                         wrfile_delay_matrix.Write((-1 + "\t"));
                     }
                 }
                     //vai capo su file
-                    wrfile_delay_matrix_count.WriteLine();
+                    wrfile_directed.WriteLine();
                     wrfile_count.WriteLine();
                     wrfile.WriteLine();
                     wrfile_delay_matrix.WriteLine();
@@ -592,8 +592,8 @@ namespace LibraryRalmetec
 
             }
                 //Chiudo file
-                wrfile_delay_matrix_count.Dispose();
-                inputfile_dealy_matrix_count.Close();
+                wrfile_directed.Dispose();
+                inputfile_directed.Close();
                 wrfile_count.Dispose();
                 inputfile_Conn_Mat_count.Close();
                 wrfile.Dispose();
@@ -611,9 +611,9 @@ namespace LibraryRalmetec
         {
             
 
-            //delay_matrix definition
-            FileStream inputfile_dealy_matrix_count = new FileStream(Directory.GetParent(crosscorrfolder) + "\\" +"CM_Directed.txt", FileMode.Create);
-            StreamWriter wrfile_delay_matrix_count = new StreamWriter(inputfile_dealy_matrix_count);
+            //directed matrix definition
+            FileStream inputfile_directed = new FileStream(Directory.GetParent(crosscorrfolder) + "\\" +"CM_Directed.txt", FileMode.Create);
+            StreamWriter wrfile_directed = new StreamWriter(inputfile_directed);
 
             //compute max values matrix
           double[] vett = Compute_Max_correlation_peak(idy, crosscorrfolder, name, nchNS, L, max_range, 0,bin);
@@ -623,14 +623,14 @@ namespace LibraryRalmetec
 
             double[] vett_c = new double[vett.Length];
           double[] vettm = nonzeros(vett);
-          double avg = Statistics.Mean(vettm) + n_dev * Statistics.StandardDeviation(vettm);
+          double threshold = Statistics.Mean(vettm) + n_dev * Statistics.StandardDeviation(vettm);
 
 
 
             for (int ap = 0; ap < vett.Length; ap++)
             {
                 vett_c[ap] = vett[ap];
-                if (vett_c[ap] < avg) vett_c[ap] = 0;
+                if (vett_c[ap] < threshold) vett_c[ap] = 0;
             }
 
 
@@ -659,14 +659,14 @@ namespace LibraryRalmetec
                         if (contains(nonsilent, bp))
                         {
                             //scrivi valori su file modificato
-                            wrfile_delay_matrix_count.Write((vett[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
+                            wrfile_directed.Write((vett[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                             wrfile_count.Write((vett_c[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                             wrfile.Write((symm[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                             wrfile_delay_matrix.Write((inter[find(nonsilent, ap) * nchNS + find(nonsilent, bp)] + "\t").Replace(",", "."));
                         }
                         else
                         {
-                            wrfile_delay_matrix_count.Write((0 + "\t"));
+                            wrfile_directed.Write((0 + "\t"));
                             wrfile_count.Write((0 + "\t"));
                             wrfile.Write((0 + "\t"));
                             wrfile_delay_matrix.Write((-1 + "\t"));
@@ -678,14 +678,14 @@ namespace LibraryRalmetec
                     for (int bp = 0; bp < numchannels; bp++)
                     {
                         //scrivi valori su file aggiungi \t tra i vari valori
-                        wrfile_delay_matrix_count.Write((0 + "\t"));
+                        wrfile_directed.Write((0 + "\t"));
                         wrfile_count.Write((0 + "\t"));
                         wrfile.Write((0 + "\t"));
                         wrfile_delay_matrix.Write((-1 + "\t"));
                     }
                 }
                     //vai capo su file
-                    wrfile_delay_matrix_count.WriteLine();
+                    wrfile_directed.WriteLine();
                     wrfile_count.WriteLine();
                     wrfile.WriteLine();
                     wrfile_delay_matrix.WriteLine();
@@ -694,8 +694,8 @@ namespace LibraryRalmetec
 
             }
                 //Chiudo file
-                wrfile_delay_matrix_count.Dispose();
-                inputfile_dealy_matrix_count.Close();
+                wrfile_directed.Dispose();
+                inputfile_directed.Close();
                 wrfile_count.Dispose();
                 inputfile_Conn_Mat_count.Close();
                 wrfile.Dispose();
@@ -1323,7 +1323,7 @@ namespace LibraryRalmetec
         //TCM: thresholded connectivity matrix
         //numchannels number of channels
         //cc, pl, num_link, num_neur, degree are boolean. If true estimates cc, pl, num_link, num_neur, degree, otherwise not.
-        public double[] statistic_computing(string address, SparseMatrix TCM, int numchannels, bool cc_selected, bool pl_selected, bool num_neur_elected, bool num_link_selected, bool degree_selected)
+        public double[] statistic_computing(string address, SparseMatrix TCM, int numchannels, bool cc_selected, bool pl_selected, bool num_neur_selected, bool num_link_selected, bool degree_selected)
         {
             double[] functionals_value = new double[4];
             //preallocazione
@@ -1367,7 +1367,7 @@ namespace LibraryRalmetec
                 }
                 functionals_value[0] = k3.Average();
             }
-            if (degree_selected == true || num_link_selected==true|| num_neur_elected==true)
+            if (degree_selected == true || num_link_selected==true|| num_neur_selected==true)
             {
                 Vector<double> d_in = G1.ColumnAbsoluteSums();
                 Vector<double> d_out = G1.RowAbsoluteSums();
@@ -1391,7 +1391,7 @@ namespace LibraryRalmetec
                     writedegree.Close();
                     inputdegree.Dispose();
                 }
-                if (num_neur_elected == true)
+                if (num_neur_selected == true)
                 {
                     int ind = 0;
                     for (int i = 0; i < numchannels; i++)
@@ -1433,8 +1433,8 @@ namespace LibraryRalmetec
                 } while (lambda.NonZerosCount != 0);
                 double sum_dist = 0;
                 int count = 0;
-                FileStream inputdegree = new FileStream(Directory.GetParent(address) + "\\Path_Length" + ".txt", FileMode.Create);
-                StreamWriter writedegree = new StreamWriter(inputdegree);
+                FileStream inputpath = new FileStream(Directory.GetParent(address) + "\\Path_Length" + ".txt", FileMode.Create);
+                StreamWriter writepath = new StreamWriter(inputpath);
                 for (int i = 0; i < numchannels; i++)
                 {
                     for (int j = 0; j < numchannels; j++)
@@ -1447,12 +1447,12 @@ namespace LibraryRalmetec
                         else if (i == j) D[i, j] = 0; else { sum_dist = D[i, j] + sum_dist; count++; }
                         // The replacement handles the Italian-culture text for positive infinity.
                         // Under other cultures the infinity text is written unchanged.
-                        writedegree.Write(D[i, j].ToString().Replace("+Infinito", "Inf")+"\t");
+                        writepath.Write(D[i, j].ToString().Replace("+Infinito", "Inf")+"\t");
                     }
-                    writedegree.Write("\n");
+                    writepath.Write("\n");
                 }
-                writedegree.Close();
-                inputdegree.Dispose();
+                writepath.Close();
+                inputpath.Dispose();
                 functionals_value[1] = sum_dist / count;
             }
             return functionals_value;

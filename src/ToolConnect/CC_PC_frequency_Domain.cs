@@ -27,7 +27,7 @@ namespace ToolConnect
         {
             LibraryRalmetec.add_on_function aux = new LibraryRalmetec.add_on_function();
             int[] nonsilent;
-            double[][] train = aux.read_binned_trains(address, N, freq, bintime, lgth_train, out id_el, out nonsilent);
+            double[][] train = aux.read_binned_trains(address, N, freq, bintime, min_rate, out id_el, out nonsilent);
             int[] idy = nonsilent.Select(i => id_el[i]).ToArray();
             int nchNS = idy.Length;
             int Nfft = 1;

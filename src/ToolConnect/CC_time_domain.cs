@@ -22,7 +22,7 @@ namespace ToolConnect
         {
             LibraryRalmetec.add_on_function aux = new LibraryRalmetec.add_on_function();
             int[] nonsilent;
-            double[][] train = aux.read_binned_trains(address, N, freq, bintime, lgth_train, out id_el, out nonsilent);
+            double[][] train = aux.read_binned_trains(address, N, freq, bintime, min_rate, out id_el, out nonsilent);
             int[] idy = nonsilent.Select(i => id_el[i]).ToArray();
             string name = Path.GetFileName(address);
             string crosscorrfolder = correlation_folder(address, 0, freq, bintime, window);

@@ -15,7 +15,7 @@ namespace ToolConnect
         protected TextBox textBox1;
         protected TextBox textBox4;
         protected TextBox textBox5;
-        protected double lgth_train;
+        protected double min_rate;
         protected double window;
         protected int max_range;
         //largest lag in bins, as Compute_Max_correlation_peak takes it, and rounded as it reads it
@@ -36,7 +36,7 @@ namespace ToolConnect
         {
             freq = double.Parse(textBox2.Text);
             bintime = double.Parse(textBox3.Text);
-            lgth_train = double.Parse(textBox1.Text);
+            min_rate = double.Parse(textBox1.Text);
             window = double.Parse(textBox4.Text);
             max_range = int.Parse(textBox5.Text);
             L = (float)(window / bintime);
@@ -45,7 +45,7 @@ namespace ToolConnect
 
         protected override string[] log_parameters()
         {
-            return new[] { "Bin size (ms)\t\t\t\t" + bintime, "Sampling Frequency (Hz)\t\t\t" + freq, "minimum mean firing rate (spike/s)\t" + lgth_train,
+            return new[] { "Bin size (ms)\t\t\t\t" + bintime, "Sampling Frequency (Hz)\t\t\t" + freq, "minimum mean firing rate (spike/s)\t" + min_rate,
                            "Correlation window (ms)\t\t\t" + window, "Max range (bin)\t\t\t\t" + max_range };
         }
     }

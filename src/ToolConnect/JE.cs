@@ -223,10 +223,10 @@ namespace ToolConnect
             int tf = 0;
             double freq = Double.Parse(textBox2.Text);
 
-            double[] isi = new double[N];
+            double[] firing_rate = new double[N];
 
 
-            double lgth_train = Double.Parse(textBox1.Text);
+            double min_rate = Double.Parse(textBox1.Text);
 
             double bintime;
             try
@@ -334,11 +334,11 @@ namespace ToolConnect
 
                         FileStream stream111 = new FileStream(leggi[i], FileMode.Open);
                         StreamReader aux11 = new StreamReader(stream111);
-                        int[] var = new int[length_train];
+                        int[] values = new int[length_train];
                         try
                         {
                             for (int j = 0; j < length_train - 1; j++)
-                                var[j] = int.Parse(aux11.ReadLine());
+                                values[j] = int.Parse(aux11.ReadLine());
                         }
                         finally
                         {
@@ -349,17 +349,16 @@ namespace ToolConnect
 
 
                         for (int j = 1; j < length_train - 1; j++)
-                            train[i, var[j] - 1] = 1;
+                            train[i, values[j] - 1] = 1;
 
                         // tf ends up as the first line of the last file read, and it sets how many
                         // bins are made.
-                        tf = var[0];
+                        tf = values[0];
 
-                        // Despite the name, this is a mean firing rate in spikes/s. The spike
-                        // count, the line count less the header and the final empty line, is
-                        // divided by the duration in seconds. For example, 502 spikes over 600000
+                        // The mean firing rate in spikes/s: the spike count, the line count less
+                        // the header and the final empty line, divided by the duration in seconds. For example, 502 spikes over 600000
                         // samples at 10000 Hz is 502/60 = 8.37 spikes/s.
-                        isi[i] = (length_train - 2) / (durata / freq);
+                        firing_rate[i] = (length_train - 2) / (durata / freq);
                     }//riempio train
 
 
@@ -368,7 +367,7 @@ namespace ToolConnect
                     for (int i = 0; i < N; i++)
                     {
                         // Electrodes exactly at the minimum rate count as active.
-                        if (isi[i] >= lgth_train) sum_treno++;
+                        if (firing_rate[i] >= min_rate) sum_treno++;
                     }
 
                     int[] ind_treno = new int[sum_treno];
@@ -378,7 +377,7 @@ namespace ToolConnect
                     int stock_j = 0;
                     for (int i = 0; i < N; i++)
                     {
-                        if (isi[i] >= lgth_train)
+                        if (firing_rate[i] >= min_rate)
                         {
                             ind_treno[stock_i] = i;
                             stock_i++;
@@ -611,7 +610,7 @@ namespace ToolConnect
             }
 
             log.WriteLine("Sampling Frequency (Hz)" + '\t' + '\t' + '\t' + freq.ToString());
-            log.WriteLine("minimum mean firing rate (spike/s)" + '\t' + lgth_train.ToString());
+            log.WriteLine("minimum mean firing rate (spike/s)" + '\t' + min_rate.ToString());
             log.WriteLine("peak_train_folder" + '\t' + '\t' + '\t' + address);
             // Each electrode line carries its own '\n' plus the WriteLine newline, so the numbers
             // come out separated by blank lines.

@@ -16,7 +16,7 @@ namespace ToolConnect
         private TextBox textBox3;
         private TextBox textBox1;
         private TextBox textBox4;
-        private double lgth_train;
+        private double min_rate;
         private int max_delay;
 
         public Transfer_Entropy()
@@ -34,13 +34,13 @@ namespace ToolConnect
         {
             freq = double.Parse(textBox2.Text);
             bintime = double.Parse(textBox3.Text);
-            lgth_train = double.Parse(textBox1.Text);
+            min_rate = double.Parse(textBox1.Text);
             max_delay = int.Parse(textBox4.Text);
         }
 
         protected override string[] log_parameters()
         {
-            return new[] { "Bin size (ms)\t\t\t\t" + bintime, "Sampling Frequency (Hz)\t\t\t" + freq, "minimum mean firing rate (spike/s)\t" + lgth_train,
+            return new[] { "Bin size (ms)\t\t\t\t" + bintime, "Sampling Frequency (Hz)\t\t\t" + freq, "minimum mean firing rate (spike/s)\t" + min_rate,
                            "Largest delay (bin)\t\t\t" + max_delay };
         }
 
@@ -48,7 +48,7 @@ namespace ToolConnect
         {
             LibraryRalmetec.add_on_function aux = new LibraryRalmetec.add_on_function();
             int[] active;
-            double[][] train = aux.read_binned_trains(address, N, freq, bintime, lgth_train, out id_el, out active);
+            double[][] train = aux.read_binned_trains(address, N, freq, bintime, min_rate, out id_el, out active);
             //1 where a bin holds a spike
             float[][] binary = train.Select(t => t.Select(v => v != 0 ? 1f : 0f).ToArray()).ToArray();
             int M = binary[0].Length;
