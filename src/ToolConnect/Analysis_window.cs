@@ -90,11 +90,11 @@ namespace ToolConnect
         // Re-applies the main window's current arrangement mode, as JE does.
         private void relayout(object sender, EventArgs e)
         {
-            if (form.flag == 0 || form.flag == 3)
+            if (form.layout_mode == 0 || form.layout_mode == 3)
                 form.fullWindowToolStripMenuItem_CheckedChanged(form, e);
-            else if (form.flag == 1)
+            else if (form.layout_mode == 1)
                 form.tileVerticallyToolStripMenuItem_Click(form, e);
-            else if (form.flag == 2)
+            else if (form.layout_mode == 2)
                 form.tileHorizzontallyToolStripMenuItem_Click(form, e);
         }
 

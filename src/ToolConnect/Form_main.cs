@@ -21,7 +21,7 @@ namespace ToolConnect
         /// 64 electrodes per side at a 3 px pitch give 192 px. This bitmap stays as the empty-grid
         /// reference.
         /// </summary>
-        Bitmap gg = new Bitmap(192, 192);
+        Bitmap empty_grid = new Bitmap(192, 192);
         /// <summary>
         /// 0 for checkbox grids and 1 for the 64x64 pixel grid; chooses which selection model the
         /// context menu acts on.
@@ -32,9 +32,9 @@ namespace ToolConnect
         int pos2;
         Point pos;
         /// <summary>
-        /// Working copy of gg with chosen electrodes painted light blue.
+        /// Working copy of empty_grid with chosen electrodes painted light blue.
         /// </summary>
-        Bitmap re;
+        Bitmap selected_grid;
         public string[] experiments;
         public string[] experiments2;
         public int number_experiments;
@@ -42,7 +42,7 @@ namespace ToolConnect
         /// Layout reapplied on resize: 0 full window, 1 tiled vertically, 2 tiled horizontally, 3
         /// as at start (treated as full window).
         /// </summary>
-        public int flag = 3;
+        public int layout_mode = 3;
         /// <summary>
         /// Set once the context menu items have been created.
         /// </summary>
@@ -578,14 +578,14 @@ namespace ToolConnect
                     {
                         for (int y = 0; y < 64; y++)
                         {
-                            gg.SetPixel(x * 3, y * 3, Color.Black);
+                            empty_grid.SetPixel(x * 3, y * 3, Color.Black);
                         }
                     }
 
                     check_array.BackColor = System.Drawing.Color.Silver;
 
                     // At 191 px the last dot, at 189, still falls inside the picture.
-                    picture.Size = new Size(gg.Width - 1, gg.Height - 1);
+                    picture.Size = new Size(empty_grid.Width - 1, empty_grid.Height - 1);
 
                     picture.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pictureBox1_MouseMove);
 
@@ -601,12 +601,12 @@ namespace ToolConnect
 
                     picture.Paint += new PaintEventHandler(this.picture_Paint);
 
-                    // re begins equal to gg. Selections are painted only into re, and the copy
-                    // step treats any differing grid pixel as chosen.
-                    re = new Bitmap(gg);
+                    // selected_grid begins equal to empty_grid. Selections are painted only into
+                    // selected_grid, and the copy step treats any differing grid pixel as chosen.
+                    selected_grid = new Bitmap(empty_grid);
 
 
-                    picture.BackgroundImage = gg;
+                    picture.BackgroundImage = empty_grid;
                     // The panel leaves about 15 px around the picture. It is centred horizontally
                     // in the left strip and vertically in the lower half of the form, at ((H/2 -
                     // h)/2) + H/2.
@@ -615,7 +615,7 @@ namespace ToolConnect
                     check_array.Location = new Point((int)Math.Round((label1.Width - check_array.Size.Width) / 2.0), (int)Math.Round(((this.Height / 2.0) - check_array.Size.Height) / 2.0) + (int)Math.Round(this.Height / 2.0));
                     Lab.Visible = false;
 
-                    picture.Location = new Point((check_array.Size.Width - gg.Width) / 2, (check_array.Size.Height - gg.Height) / 2);
+                    picture.Location = new Point((check_array.Size.Width - empty_grid.Width) / 2, (check_array.Size.Height - empty_grid.Height) / 2);
                     
                     correct_folder_selected = 1;
                     label3.BringToFront();
@@ -661,15 +661,15 @@ namespace ToolConnect
                                 File.Copy(plates[f1], file_to_copy, true);
                             }
 
-                            string vv = Directory.GetParent(dire).ToString();
+                            string copied_group = Directory.GetParent(dire).ToString();
 
                             
-                            string zzzz = Directory.GetParent(vv).ToString();
+                            string copied_experiment = Directory.GetParent(copied_group).ToString();
 
                             
-                            string s = Directory.GetParent(zzzz).ToString();
+                            string results_root = Directory.GetParent(copied_experiment).ToString();
 
-                            experiments2 = Directory.GetDirectories(s);
+                            experiments2 = Directory.GetDirectories(results_root);
 
                             
                             string[] m = Directory.GetFiles(dire);
@@ -774,10 +774,10 @@ namespace ToolConnect
                     for (int j = 3 * (initialY / 3); j < initialY + rect.Height; j += 3)
                     {
                         if (j < 192 && k < 192)
-                            re.SetPixel(k, j, Color.LightBlue);
+                            selected_grid.SetPixel(k, j, Color.LightBlue);
                     }
                 }
-                picture.BackgroundImage = re;
+                picture.BackgroundImage = selected_grid;
             }
         }
 
@@ -807,22 +807,22 @@ namespace ToolConnect
 
         /// <summary>
         /// MouseClick follows MouseUp when the button is released over the picture. A drag is
-        /// therefore kept only when Shift is held as it ends; a plain click or drag resets re to
-        /// the empty grid.
+        /// therefore kept only when Shift is held as it ends; a plain click or drag resets
+        /// selected_grid to the empty grid.
         /// </summary>
         private void pictureBox1_MouseClick(object sender, MouseEventArgs e)
         {
             if(ModifierKeys == Keys.Shift)
            {
                // Shift-click adds the single dot under the cursor, snapped to the 3 px pitch.
-               re.SetPixel(3 * (e.X / 3), 3 * (e.Y / 3), Color.LightBlue);
-               picture.BackgroundImage = re;
+               selected_grid.SetPixel(3 * (e.X / 3), 3 * (e.Y / 3), Color.LightBlue);
+               picture.BackgroundImage = selected_grid;
                this.Refresh();
             }
             else
             {
-                picture.BackgroundImage = gg;
-                re = new Bitmap(gg);
+                picture.BackgroundImage = empty_grid;
+                selected_grid = new Bitmap(empty_grid);
                 this.Refresh();
             }
             
@@ -1036,17 +1036,17 @@ namespace ToolConnect
             }
             else
             {
-                re = new Bitmap(gg);
+                selected_grid = new Bitmap(empty_grid);
 
                 for (int j = 0; j < 192; j += 3)
                 {
                     for (int k = 0; k < 192; k += 3)
                     {
-                        re.SetPixel(j, k, Color.LightBlue);
+                        selected_grid.SetPixel(j, k, Color.LightBlue);
 
                     }
                 }
-                picture.BackgroundImage = re;
+                picture.BackgroundImage = selected_grid;
 
             }
 
@@ -1061,8 +1061,8 @@ namespace ToolConnect
             }
             else
             {
-                picture.BackgroundImage = gg;
-                re = new Bitmap(gg);
+                picture.BackgroundImage = empty_grid;
+                selected_grid = new Bitmap(empty_grid);
                 picture.Refresh();
             }
            
@@ -1156,7 +1156,7 @@ namespace ToolConnect
                     Directory.CreateDirectory(dire);
                     textBox2.Text = dire;
 
-                    LibraryRalmetec.add_on_function ff = new LibraryRalmetec.add_on_function();
+                    LibraryRalmetec.add_on_function aux = new LibraryRalmetec.add_on_function();
                     if (flag_is_APS == 0)
                     {
                         foreach (CheckBox i in check_array.Controls.OfType<CheckBox>())
@@ -1168,7 +1168,7 @@ namespace ToolConnect
                                 // folder, so each batch must list its files in the same order.
                                 int k = Int32.Parse(i.Name) - 1;
                                 if ((binx == 60 && (plates[59].Contains("87") && plates[49].Contains("74"))))
-                                    k = ff.find(tmp, k + 1);
+                                    k = aux.find(tmp, k + 1);
                                 string file_to_copy = dire + plates[k].Substring(plates[k].LastIndexOf(Path.DirectorySeparatorChar));
                                 File.Copy(plates[k], file_to_copy, true);
                             }
@@ -1181,12 +1181,13 @@ namespace ToolConnect
                         {
                             for (int y = 0; y < 64; y++)
                             {
-                                // A pixel counts as selected when re differs from gg at that grid
-                                // point, so re must start as a copy of gg. Cell (0,0) is excluded,
-                                // and cell (x,y) maps to file x + 64*y - 1. For example, (1,0) is
+                                // A pixel counts as selected when selected_grid differs from
+                                // empty_grid at that grid point, so selected_grid must start as a
+                                // copy of empty_grid. Cell (0,0) is excluded, and cell (x,y) maps
+                                // to file x + 64*y - 1. For example, (1,0) is
                                 // plates[0], (0,1) is plates[63] and (63,63) is plates[4094],
                                 // which matches 4095 files on a 64 by 64 grid.
-                                if ((re.GetPixel(x * 3, y * 3) != gg.GetPixel(x * 3, y * 3)) && (x != 0 || y != 0))
+                                if ((selected_grid.GetPixel(x * 3, y * 3) != empty_grid.GetPixel(x * 3, y * 3)) && (x != 0 || y != 0))
                                 {
                                     string file_to_copy = dire + plates[x + 64 * y - 1].Substring(plates[x + 64 * y - 1].LastIndexOf(Path.DirectorySeparatorChar));
                                     File.Copy(plates[x + 64 * y - 1], file_to_copy, true);
@@ -1200,13 +1201,13 @@ namespace ToolConnect
                     // dire is results\experiment\group\batch, so three parent steps reach the
                     // results root. experiments2 then lists the copied experiment folders, which
                     // delete_all walks.
-                    string vv = Directory.GetParent(dire).ToString();
+                    string copied_group = Directory.GetParent(dire).ToString();
 
-                    string zzzz = Directory.GetParent(vv).ToString();
+                    string copied_experiment = Directory.GetParent(copied_group).ToString();
 
-                    string s = Directory.GetParent(zzzz).ToString();
+                    string results_root = Directory.GetParent(copied_experiment).ToString();
 
-                    experiments2 = Directory.GetDirectories(s);
+                    experiments2 = Directory.GetDirectories(results_root);
 
                     string[] m = Directory.GetFiles(dire);
 
@@ -1332,11 +1333,11 @@ namespace ToolConnect
             this.tileVerticallyToolStripMenuItem.CheckOnClick = false;
             if (this.tileVerticallyToolStripMenuItem.Checked)
             {
-                // Example with a load-time size of 1600 by 900: temp1 is 1280 - 25 = 1255 and
-                // temp2 is 900 - 72 = 828, and children start at x 320, right of the left strip.
-                // Three children get 418 px each, at x 320, 738 and 1156.
-                int temp1 = (int)Math.Round((initial_width * 4 / 5.0)) - 25;
-                int temp2 = initial_height - 45 - 27;
+                // Example with a load-time size of 1600 by 900: area_width is 1280 - 25 = 1255
+                // and area_height is 900 - 72 = 828, and children start at x 320, right of the
+                // left strip. Three children get 418 px each, at x 320, 738 and 1156.
+                int area_width = (int)Math.Round((initial_width * 4 / 5.0)) - 25;
+                int area_height = initial_height - 45 - 27;
                 int yy = 0;
 
                 int count = 0;
@@ -1361,38 +1362,38 @@ namespace ToolConnect
                     switch (count)
                     {
                         case 1:
-                            childForm.Width = (int)Math.Round((initial_width * 4 / 5.0)) - 25;
-                            childForm.Height = initial_height - 45 - 27;
+                            childForm.Width = area_width;
+                            childForm.Height = area_height;
                             childForm.Location = new Point((int)Math.Round(initial_width / 5.0), 0);
                             childForm.Show();
                             break;
                         case 2:
-                            childForm.Width = temp1 / 2;
-                            childForm.Height = temp2;
+                            childForm.Width = area_width / 2;
+                            childForm.Height = area_height;
                             childForm.Location = new Point(xx, yy);
                             xx = childForm.Location.X + childForm.Size.Width;
                             break;
                         case 3:
-                            childForm.Width = temp1 / 3;
-                            childForm.Height = temp2;
+                            childForm.Width = area_width / 3;
+                            childForm.Height = area_height;
                             childForm.Location = new Point(xx, yy);
                             xx = childForm.Location.X + childForm.Size.Width;
                             break;
                         case 4:
-                            childForm.Width = temp1 / 4;
-                            childForm.Height = temp2;
+                            childForm.Width = area_width / 4;
+                            childForm.Height = area_height;
                             childForm.Location = new Point(xx, yy);
                             xx = childForm.Location.X + childForm.Size.Width;
                             break;
                         case 5:
-                            childForm.Width = temp1 / 5;
-                            childForm.Height = temp2;
+                            childForm.Width = area_width / 5;
+                            childForm.Height = area_height;
                             childForm.Location = new Point(xx, yy);
                             xx = childForm.Location.X + childForm.Size.Width;
                             break;
                         case 6:
-                            childForm.Width = temp1 / 6;
-                            childForm.Height = temp2;
+                            childForm.Width = area_width / 6;
+                            childForm.Height = area_height;
                             childForm.Location = new Point(xx, yy);
                             xx = childForm.Location.X + childForm.Size.Width;
                             break;
@@ -1406,7 +1407,7 @@ namespace ToolConnect
                 }
 
                 // Recorded so Form_main_Resize can reapply this layout.
-                this.flag = 1;
+                this.layout_mode = 1;
                 this.fullWindowToolStripMenuItem.Checked = false;
                 this.tileHorizzontallyToolStripMenuItem.Checked = false;
 
@@ -1425,8 +1426,8 @@ namespace ToolConnect
             if (this.tileHorizzontallyToolStripMenuItem.Checked)
             {
 
-                int temp1 = (int)Math.Round((initial_width * 4 / 5.0)) - 25;
-                int temp2 = initial_height - 45 - 27;
+                int area_width = (int)Math.Round((initial_width * 4 / 5.0)) - 25;
+                int area_height = initial_height - 45 - 27;
                 int xx= (int) Math.Round((initial_width / 5.0));
                 tileHorizzontallyToolStripMenuItem.CheckOnClick = false;
                 int count = 0;
@@ -1444,40 +1445,40 @@ namespace ToolConnect
                     switch (count)
                     {
                         case 1:
-                            childForm.Width = (int)Math.Round((initial_width * 4 / 5.0)) - 25;
-                            childForm.Height = initial_height - 45 - 27;
+                            childForm.Width = area_width;
+                            childForm.Height = area_height;
                             childForm.Location = new Point((int)Math.Round(initial_width / 5.0), 0);
                             childForm.Show();
                             break;
                         case 2:
                             // Same sizes as the vertical tiling but stacked, so with three
-                            // children each is temp2 / 3 high.
-                            childForm.Height = temp2 / 2;
-                            childForm.Width = temp1;
+                            // children each is area_height / 3 high.
+                            childForm.Height = area_height / 2;
+                            childForm.Width = area_width;
                             childForm.Location = new Point(xx, yy);
                             yy = childForm.Location.Y + childForm.Size.Height;
                             break;
                         case 3:
-                            childForm.Height = temp2 / 3;
-                            childForm.Width = temp1;
+                            childForm.Height = area_height / 3;
+                            childForm.Width = area_width;
                             childForm.Location = new Point(xx, yy);
                             yy = childForm.Location.Y + childForm.Size.Height;
                             break;
                         case 4:
-                            childForm.Height = temp2 / 4;
-                            childForm.Width = temp1;
+                            childForm.Height = area_height / 4;
+                            childForm.Width = area_width;
                             childForm.Location = new Point(xx, yy);
                             yy = childForm.Location.Y + childForm.Size.Height;
                             break;
                         case 5:
-                            childForm.Height = temp2 / 5;
-                            childForm.Width = temp1;
+                            childForm.Height = area_height / 5;
+                            childForm.Width = area_width;
                             childForm.Location = new Point(xx, yy);
                             yy = childForm.Location.Y + childForm.Size.Height;
                             break;
                         case 6:
-                            childForm.Height = temp2 / 6;
-                            childForm.Width = temp1;
+                            childForm.Height = area_height / 6;
+                            childForm.Width = area_width;
                             childForm.Location = new Point(xx, yy);
                             yy = childForm.Location.Y + childForm.Size.Height;
                             break;
@@ -1488,7 +1489,7 @@ namespace ToolConnect
                     childForm.ResumeLayout();
                 }
 
-                this.flag = 2;
+                this.layout_mode = 2;
                 this.fullWindowToolStripMenuItem.Checked = false;
                 this.tileVerticallyToolStripMenuItem.Checked = false;
 
@@ -1513,7 +1514,7 @@ namespace ToolConnect
                     childForm.Location = new Point((int)Math.Round((initial_width / 5.0)), 0);
                     childForm.Show();
                 }
-                this.flag = 0;
+                this.layout_mode = 0;
                 tileVerticallyToolStripMenuItem.Checked = false;
                 tileHorizzontallyToolStripMenuItem.Checked = false;
                 tileVerticallyToolStripMenuItem.CheckOnClick = true;
@@ -1528,19 +1529,19 @@ namespace ToolConnect
         private void Form_main_Resize(object sender, EventArgs e)
         {
             // 3 is the starting value and is treated as full window.
-            if (flag == 0 || flag == 3)
+            if (layout_mode == 0 || layout_mode == 3)
             {
                 fullWindowToolStripMenuItem_CheckedChanged(this, e);
 
             }
             else
-            if (flag == 1)
+            if (layout_mode == 1)
             {
                 tileVerticallyToolStripMenuItem_Click(this, e);
 
             }
             else
-            if (flag == 2)
+            if (layout_mode == 2)
             {
                 tileHorizzontallyToolStripMenuItem_Click(this, e);
             }

@@ -111,17 +111,17 @@ namespace ToolConnect
         //window set-up
         private void JE_Load(object sender, EventArgs e)
         {
-            // Re-applies the main window's current arrangement mode: flag 0 or 3 for full window,
-            // 1 for vertical tiling, 2 for horizontal tiling.
-            if (form.flag == 0 || form.flag == 3)
+            // Re-applies the main window's current arrangement mode: layout_mode 0 or 3 for full
+            // window, 1 for vertical tiling, 2 for horizontal tiling.
+            if (form.layout_mode == 0 || form.layout_mode == 3)
             {
                 form.fullWindowToolStripMenuItem_CheckedChanged(form, e);
             }
-            else if (form.flag == 1)
+            else if (form.layout_mode == 1)
             {
                 form.tileVerticallyToolStripMenuItem_Click(form, e);
             }
-            else if (form.flag == 2)
+            else if (form.layout_mode == 2)
             {
                 form.tileHorizzontallyToolStripMenuItem_Click(form, e);
             }
@@ -284,22 +284,22 @@ namespace ToolConnect
                     Array.Sort(order);
                     // id_el keeps the sorted electrode numbers for the log.
                     id_el = order;
-                    LibraryRalmetec.add_on_function aux8 = new LibraryRalmetec.add_on_function();
+                    LibraryRalmetec.add_on_function aux = new LibraryRalmetec.add_on_function();
                     for (int i = 0; i < leggi.Length; i++)
                     {
-                        int aux_var = aux8.electrode_find_file_position(T, order[i].ToString());
+                        int pos = aux.electrode_find_file_position(T, order[i].ToString());
                         // When no file matches the electrode number, the file at the same position
                         // in the directory listing is used instead.
-                        if (aux_var == -1)
+                        if (pos == -1)
                             leggi[i] = T[i];
                         else
-                            leggi[i] = T[aux_var];
+                            leggi[i] = T[pos];
                     }//fine ordino data
 
 
                     //leggo file .txt
-                    FileStream streamaux = new FileStream(leggi[0], FileMode.Open);
-                    StreamReader aux = new StreamReader(streamaux);
+                    FileStream header_stream = new FileStream(leggi[0], FileMode.Open);
+                    StreamReader header_reader = new StreamReader(header_stream);
 
 
                     // The first line of the first file gives the recording length in samples, and
@@ -307,12 +307,12 @@ namespace ToolConnect
                     int durata;
                     try
                     {
-                        durata = int.Parse(aux.ReadLine());
+                        durata = int.Parse(header_reader.ReadLine());
                     }
                     finally
                     {
-                        aux.Dispose();
-                        streamaux.Close();
+                        header_reader.Dispose();
+                        header_stream.Close();
                     }
 
                     SparseMatrix train = new SparseMatrix(N, durata);
@@ -323,27 +323,27 @@ namespace ToolConnect
                     // N files.
                     for (int i = 0; i < N; i++)
                     {
-                        FileStream stream11 = new FileStream(leggi[i], FileMode.Open);
-                        StreamReader aux1 = new StreamReader(stream11);
+                        FileStream count_stream = new FileStream(leggi[i], FileMode.Open);
+                        StreamReader count_reader = new StreamReader(count_stream);
                         int length_train = 0;
-                        while (aux1.ReadLine() != null)
+                        while (count_reader.ReadLine() != null)
                             length_train++;
 
-                        aux1.Dispose();
-                        stream11.Close();
+                        count_reader.Dispose();
+                        count_stream.Close();
 
-                        FileStream stream111 = new FileStream(leggi[i], FileMode.Open);
-                        StreamReader aux11 = new StreamReader(stream111);
+                        FileStream values_stream = new FileStream(leggi[i], FileMode.Open);
+                        StreamReader values_reader = new StreamReader(values_stream);
                         int[] values = new int[length_train];
                         try
                         {
                             for (int j = 0; j < length_train - 1; j++)
-                                values[j] = int.Parse(aux11.ReadLine());
+                                values[j] = int.Parse(values_reader.ReadLine());
                         }
                         finally
                         {
-                            stream111.Close();
-                            aux11.Dispose();
+                            values_stream.Close();
+                            values_reader.Dispose();
                         }
 
 
@@ -399,7 +399,7 @@ namespace ToolConnect
                     for (int i = 0; i < N; i++)
                     {
                         //verifico se il neurone è da elimnare
-                        if (aux8.contains(ind_treno, i))
+                        if (aux.contains(ind_treno, i))
                         {
                             for (int j = 0; j < length_bin; j++)
                             {
@@ -428,7 +428,6 @@ namespace ToolConnect
                     Directory.CreateDirectory(res);
 
 
-                    LibraryRalmetec.add_on_function aux3 = new LibraryRalmetec.add_on_function();
                     double[] I = new double[N * N];
                     double S = 0;
                     int stock2 = 0;
@@ -458,7 +457,7 @@ namespace ToolConnect
 
                         // ind2sub is handed a 1-based linear index (aux_index + 1); the two values
                         // it returns are used as 0-based row indices into treno_bin.
-                        dim = aux3.ind2sub(dimtot, aux_index + 1);
+                        dim = aux.ind2sub(dimtot, aux_index + 1);
                         _ind = dim[0];
                         _j = dim[1];
 
@@ -467,7 +466,7 @@ namespace ToolConnect
                         // Only pairs in which both electrodes reach the minimum rate get an
                         // entropy. Other pairs are stored as Inf and written as "Inf". An active
                         // electrode paired with itself stays 0.
-                        if (aux3.contains(ind_treno, _j) && aux3.contains(ind_treno, _ind))
+                        if (aux.contains(ind_treno, _j) && aux.contains(ind_treno, _ind))
                         {
                             S = 0;
                             stock2 = 0;
@@ -547,8 +546,8 @@ namespace ToolConnect
 
                     //scrivo JE su file txt
 
-                    FileStream stream22 = new FileStream(res + "\\JE.txt", FileMode.Create);
-                    StreamWriter writer = new StreamWriter(stream22);
+                    FileStream je_stream = new FileStream(res + "\\JE.txt", FileMode.Create);
+                    StreamWriter writer = new StreamWriter(je_stream);
 
                     for (int i = 0; i < N; i++)
                     {
@@ -563,7 +562,7 @@ namespace ToolConnect
                     }
 
                     writer.Dispose();
-                    stream22.Close();
+                    je_stream.Close();
 
                     //end
                     stock++;
@@ -661,15 +660,15 @@ namespace ToolConnect
             base.Dispose();
             if (backgroundWorker1.IsBusy)
                 backgroundWorker1.CancelAsync();
-            if (form.flag == 0 || form.flag == 3)
+            if (form.layout_mode == 0 || form.layout_mode == 3)
             {
                 form.fullWindowToolStripMenuItem_CheckedChanged(form, e);
             }
-            else if (form.flag == 1)
+            else if (form.layout_mode == 1)
             {
                 form.tileVerticallyToolStripMenuItem_Click(form, e);
             }
-            else if (form.flag == 2)
+            else if (form.layout_mode == 2)
             {
                 form.tileHorizzontallyToolStripMenuItem_Click(form, e);
             }
