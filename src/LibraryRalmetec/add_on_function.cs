@@ -852,21 +852,21 @@ namespace LibraryRalmetec
         //[valore startinto data,end] is the equivalent of the Matlab notation  data(valore:end),data(valore:end)
         public int sum(float[] data,String extreme)
         {
-            int num_start = 0;
+            int num_stop = 0;
             // extreme uses the form "a:b", "a:end" or "a:end-k". "end-k" runs to index
             // Length-1-k inclusive, "b" runs to index b inclusive, and bare "end" runs to the last
             // element. Example: "2:end-1" on 10 values covers indices 2..8.
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                            num_start =data.Length- int.Parse(extreme.Substring(extreme.LastIndexOf("-")+1));
+                            num_stop =data.Length- int.Parse(extreme.Substring(extreme.LastIndexOf("-")+1));
             else if (!(extreme.Contains("end")))
-                 num_start =int.Parse(extreme.Substring(extreme.LastIndexOf(":")+1))+1;
+                 num_stop =int.Parse(extreme.Substring(extreme.LastIndexOf(":")+1))+1;
             else
-                 num_start = data.Length;
+                 num_stop = data.Length;
             // The start index is used directly as a 0-based index, so "a:" starts at element a,
             // not at a-1 as it would in Matlab.
-            int num_stop =int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start =int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data[ap] != 0)
                     s += (int)(data[ap]);
@@ -877,16 +877,16 @@ namespace LibraryRalmetec
         //zeros(data(valore1:end1,data(valore2:end2))
         public int zero_sum(float[] data, String extreme)
         {
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = data.Length - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = data.Length - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = data.Length;
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+                num_stop = data.Length;
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data[ap] == 0)
                     s += 1;
@@ -900,19 +900,19 @@ namespace LibraryRalmetec
             int minLength_vector;
             if (data1.Length > data2.Length) minLength_vector = data2.Length;
             else minLength_vector = data1.Length;
-            int num_start = 0;
+            int num_stop = 0;
             // The "end" forms are measured against the shorter vector, so all vectors stay in
             // range at the upper limit. An explicit numeric end can still go past the shorter
             // vector.
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+                num_stop = minLength_vector;
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] == 0&&data2[ap]==0)
                     s += 1;
@@ -926,16 +926,16 @@ namespace LibraryRalmetec
             int minLength_vector;
             if (data1.Length > data2.Length) minLength_vector = data2.Length;
             else minLength_vector = data1.Length;
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+                num_stop = minLength_vector;
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] != 0 && data2[ap] != 0)
                     s += 1;
@@ -949,16 +949,16 @@ namespace LibraryRalmetec
             int minLength_vector;
             if (data1.Length > data2.Length) minLength_vector = data2.Length;
             else minLength_vector = data1.Length;
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+                num_stop = minLength_vector;
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] == 0 && data2[ap] != 0)
                     s += 1;
@@ -972,16 +972,16 @@ namespace LibraryRalmetec
             int minLength_vector;
             if (data1.Length > data2.Length) minLength_vector = data2.Length;
             else minLength_vector = data1.Length;
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+                num_stop = minLength_vector;
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] != 0 && data2[ap] == 0)
                     s += 1;
@@ -1005,17 +1005,17 @@ namespace LibraryRalmetec
                 else minLength_vector = data2.Length;
 
             }
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
+                num_stop = minLength_vector;
 
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] == 0 && data2[ap] == 0 && data3[ap] == 0)
                     s += 1;
@@ -1037,17 +1037,17 @@ namespace LibraryRalmetec
                 else minLength_vector = data2.Length;
 
             }
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
+                num_stop = minLength_vector;
 
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] != 0 && data2[ap] == 0 && data3[ap] == 0)
                     s += 1;
@@ -1070,16 +1070,16 @@ namespace LibraryRalmetec
                 else minLength_vector = data2.Length;
 
             }
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+                num_stop = minLength_vector;
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] == 0 && data2[ap] != 0 && data3[ap] == 0)
                     s += 1;
@@ -1102,17 +1102,17 @@ namespace LibraryRalmetec
                 else minLength_vector = data2.Length;
 
             }
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
+                num_stop = minLength_vector;
 
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] == 0 && data2[ap] == 0 && data3[ap] != 0)
                     s += 1;
@@ -1135,17 +1135,17 @@ namespace LibraryRalmetec
 
             }
 
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
+                num_stop = minLength_vector;
 
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] != 0 && data2[ap] != 0 && data3[ap] == 0)
                     s += 1;
@@ -1167,17 +1167,17 @@ namespace LibraryRalmetec
                 else minLength_vector = data2.Length;
 
             }
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
+                num_stop = minLength_vector;
 
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] == 0 && data2[ap] != 0 && data3[ap] != 0)
                     s += 1;
@@ -1200,17 +1200,17 @@ namespace LibraryRalmetec
 
             }
 
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
+                num_stop = minLength_vector;
 
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] != 0 && data2[ap] == 0 && data3[ap] != 0)
                     s += 1;
@@ -1231,17 +1231,17 @@ namespace LibraryRalmetec
                 else minLength_vector = data2.Length;
 
             }
-            int num_start = 0;
+            int num_stop = 0;
             if (extreme.Contains("end") && extreme.Substring(extreme.LastIndexOf("d")) != "d")
-                num_start = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
+                num_stop = minLength_vector - int.Parse(extreme.Substring(extreme.LastIndexOf("-") + 1));
             else if (!(extreme.Contains("end")))
-                num_start = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
+                num_stop = int.Parse(extreme.Substring(extreme.LastIndexOf(":") + 1)) + 1;
             else
-                num_start = minLength_vector;
+                num_stop = minLength_vector;
 
-            int num_stop = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
+            int num_start = int.Parse(extreme.Substring(0, extreme.LastIndexOf(":")));
             int s = 0;
-            for (int ap = num_stop; ap < num_start; ap++)
+            for (int ap = num_start; ap < num_stop; ap++)
             {
                 if (data1[ap] != 0 && data2[ap] != 0 && data3[ap] != 0)
                     s += 1;
