@@ -73,7 +73,7 @@ namespace ToolConnect
         bool isDown = false;
         int initialX = 0;
         int initialY = 0;
-        Pen dr = new Pen(Color.Black, 2);
+        Pen selection_pen = new Pen(Color.Black, 2);
         SolidBrush brush1 = new SolidBrush(Color.LightPink);
         // Font of the hover tag, made once rather than on every mouse move.
         Font hover_font = new Font("Microsoft Sans Serif", 10.1F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
@@ -788,7 +788,7 @@ namespace ToolConnect
                 // Draw a rectangle displaying the current selection
                 if (rect.Width > 0)
                 {
-                    e.Graphics.DrawRectangle(dr, rect);
+                    e.Graphics.DrawRectangle(selection_pen, rect);
                     e.Graphics.FillRectangle(brush1, rect);
                 }
 
@@ -1140,7 +1140,7 @@ namespace ToolConnect
                     string batch = batches[i1];
                     string[] plates = Directory.GetFiles(batch);
                     Array.Sort(plates, StringComparer.OrdinalIgnoreCase);
-                    int binx = int.Parse(textBox3.Text);
+                    int k_channels = int.Parse(textBox3.Text);
                     string b = batch.Substring(batch.LastIndexOf(Path.DirectorySeparatorChar));
                     // The results folder is a sibling of the chosen folder, named as its path plus
                     // "_Results" plus the stamp. Under it each experiment, its first group and
@@ -1167,7 +1167,7 @@ namespace ToolConnect
                                 // batch is indexed with positions chosen on the first batch
                                 // folder, so each batch must list its files in the same order.
                                 int k = Int32.Parse(i.Name) - 1;
-                                if ((binx == 60 && (plates[59].Contains("87") && plates[49].Contains("74"))))
+                                if ((k_channels == 60 && (plates[59].Contains("87") && plates[49].Contains("74"))))
                                     k = aux.find(tmp, k + 1);
                                 string file_to_copy = dire + plates[k].Substring(plates[k].LastIndexOf(Path.DirectorySeparatorChar));
                                 File.Copy(plates[k], file_to_copy, true);
