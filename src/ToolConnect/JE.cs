@@ -356,8 +356,9 @@ namespace ToolConnect
                         tf = values[0];
 
                         // The mean firing rate in spikes/s: the spike count, the line count less
-                        // the header and the final empty line, divided by the duration in seconds. For example, 502 spikes over 600000
-                        // samples at 10000 Hz is 502/60 = 8.37 spikes/s.
+                        // the header and the final empty line, divided by the duration in seconds.
+                        // For example, 502 spikes over 600000 samples at 10000 Hz is 502/60 = 8.37
+                        // spikes/s.
                         firing_rate[i] = (length_train - 2) / (durata / freq);
                     }//riempio train
 
