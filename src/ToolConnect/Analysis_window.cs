@@ -87,15 +87,10 @@ namespace ToolConnect
             if (sets.Length > 0) comboBox.SelectedIndex = 0;
         }
 
-        // Re-applies the main window's current arrangement mode, as JE does.
+        // Re-applies the main window's current arrangement mode, as its Resize does.
         private void relayout(object sender, EventArgs e)
         {
-            if (form.layout_mode == 0 || form.layout_mode == 3)
-                form.fullWindowToolStripMenuItem_CheckedChanged(form, e);
-            else if (form.layout_mode == 1)
-                form.tileVerticallyToolStripMenuItem_Click(form, e);
-            else if (form.layout_mode == 2)
-                form.tileHorizzontallyToolStripMenuItem_Click(form, e);
+            form.Form_main_Resize(form, e);
         }
 
         protected virtual void Analysis_window_FormClosed(object sender, FormClosedEventArgs e)

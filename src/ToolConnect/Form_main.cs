@@ -1526,7 +1526,7 @@ namespace ToolConnect
 
 
 
-        private void Form_main_Resize(object sender, EventArgs e)
+        public void Form_main_Resize(object sender, EventArgs e)
         {
             // 3 is the starting value and is treated as full window.
             if (layout_mode == 0 || layout_mode == 3)
